@@ -1,0 +1,135 @@
+using System;
+using System.IO;
+using System.Drawing;
+
+namespace quaveria.zenbeLia
+{
+    /// <summary>
+    /// Information about a rendered image.
+    /// </summary>
+    public class RenderItemInfo
+    {
+        
+
+        protected FileInfo _SourceFileInfo;
+        protected FileInfo _GalleryFileInfo = null;
+        protected FileInfo _ThumbFileInfo = null;
+        
+        protected Size _GallerySize = Size.Empty;
+        protected Size _ThumbSize = Size.Empty;
+        
+        protected bool _PartOfGallery = false;
+
+        /// <summary>
+        /// The source file is fixed at construction; gallery and thumbnail data are filled in as
+        /// each pass writes its file.
+        /// </summary>
+        public RenderItemInfo(FileInfo sourceFile)
+        {
+            this._SourceFileInfo = sourceFile;
+        }
+
+
+        public FileInfo SourceFileInfo
+        {
+            get
+            {
+                return this._SourceFileInfo;
+            }
+        }
+
+        public FileInfo GalleryFileInfo
+        {
+            get
+            {
+                return this._GalleryFileInfo;
+            }
+            set
+            {
+                this._GalleryFileInfo = value;
+            }
+        }
+
+        public FileInfo ThumbFileInfo
+        {
+            get
+            {
+                return this._ThumbFileInfo;
+            }
+            set
+            {
+                this._ThumbFileInfo = value;
+            }
+        }
+
+        public Size GallerySize
+        {
+            get
+            {
+                return this._GallerySize;
+            }
+            set
+            {
+                this._GallerySize = value;
+            }
+        }
+
+        public Size ThumbSize
+        {
+            get
+            {
+                return this._ThumbSize;
+            }
+            set
+            {
+                this._ThumbSize = value;
+            }
+        }
+
+        public bool IsPartOfGallery
+        {
+            get
+            {
+                return this._PartOfGallery;
+            }
+            set
+            {
+                this._PartOfGallery = value;
+            }
+        }
+
+
+        #region Equality methods
+
+        /// <summary>
+        /// Equality compares only the source FileInfo values, and the exact type must match, so
+        /// subclasses never compare equal.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (obj != null)
+            {
+                if (obj.GetType() == typeof(RenderItemInfo))
+                {
+                    RenderItemInfo ri2 = (RenderItemInfo)obj;
+
+                    return this._SourceFileInfo.Equals(ri2._SourceFileInfo);
+                }
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// Uses the reference hash while Equals compares files, so equal items can hash differently
+        /// in hashed collections.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return base.GetHashCode();
+        }
+
+        #endregion
+
+    }
+}
