@@ -32,8 +32,8 @@ namespace md2Plugin_TextComposite
 			// Parameters minimalistic settings
 			//
 			_Parameters = new ArrayList();
-			// Parameters are read by position: font, size, style, eight color values, text, then x
-			// and y. The order of these additions must stay fixed.
+			// Parameters are read by position: font, size, style, eight color values, the effect,
+			// text, then x and y. The order of these additions must stay fixed.
 			_Parameters.Add( "Arial" );  // font
 			_Parameters.Add( "27.75" );  // size
 			_Parameters.Add( "Regular" );
@@ -47,7 +47,7 @@ namespace md2Plugin_TextComposite
 			_Parameters.Add( "0" );
 			_Parameters.Add( "0" );
 			_Parameters.Add( "0" );
-			_Parameters.Add( "0" );
+			_Parameters.Add( "0" );	// effect
 			
 			
 			// text
@@ -134,6 +134,34 @@ namespace md2Plugin_TextComposite
 			temparray[1] = PLUGIN_TYPE;
 			temparray[2] = PLUGIN_NAME;
 			return temparray;
+		}
+
+		/// <summary>
+		/// Renders the text on the bitmap using the current parameters
+		/// </summary>
+		/// <param name="source"></param>
+		/// <param name="args">Not used; may be null</param>
+		/// <returns></returns>
+		public Bitmap Render( Bitmap source, PluginArgs args)
+		{
+			CompSettings settings;
+			FontStyle fs;
+			switch( _Parameters[2].ToString() )
+			{
+				case "Bold":		fs = FontStyle.Bold;		break;
+				case "Italic":		fs = FontStyle.Italic;		break;
+				case "Strikeout":	fs = FontStyle.Strikeout;	break;
+				case "Underline":	fs = FontStyle.Underline;	break;
+				default:			fs = FontStyle.Regular;		break;
+			}
+			settings.font = new Font( _Parameters[0].ToString(), float.Parse( _Parameters[1].ToString() ), fs );
+			settings.innerColor = Color.FromArgb( int.Parse( _Parameters[3].ToString() ), int.Parse( _Parameters[4].ToString() ),
+				int.Parse( _Parameters[5].ToString() ), int.Parse( _Parameters[6].ToString() ) );
+			settings.outlineColor = Color.FromArgb( int.Parse( _Parameters[7].ToString() ), int.Parse( _Parameters[8].ToString() ),
+				int.Parse( _Parameters[9].ToString() ), int.Parse( _Parameters[10].ToString() ) );
+			settings.effect = byte.Parse( _Parameters[11].ToString() );
+			settings.position = new Point( int.Parse( _Parameters[13].ToString() ), int.Parse( _Parameters[14].ToString() ) );
+			return Composite( source, settings, _Parameters[12].ToString() );
 		}
 
 		/// <summary>

@@ -8,6 +8,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using OctreeQuantiser = ImageProcessor.Imaging.Quantizers.OctreeQuantizer;
 
 namespace quaveria.zenbeLia
 {

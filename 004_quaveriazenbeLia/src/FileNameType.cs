@@ -75,4 +75,9 @@ namespace quaveria.zenbeLia
 			return new FileNameType(_RenamingType, _Prefix, _Suffix);
 		}
 	}
+
+	/// <summary>
+	/// How output files are named
+	/// </summary>
+	internal enum RenamingType {Prefix,Suffix,Numeric,CopySource}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using quaveria.md2PictureDisplay;
 using quaveria.md2Utility;
 
 namespace quaveria.zenbeLia
@@ -71,7 +70,7 @@ namespace quaveria.zenbeLia
 				{
 					this.ProgressChanged(1, 1);
 
-					this.UploadComplete(new UploadResult(UploadResultCode.SUCCESS), 0);
+					this.UploadComplete(new UploadResult(UploadResultCode.Success), 0);
 
 					return;
 				}
@@ -84,7 +83,7 @@ namespace quaveria.zenbeLia
 					// finishes first; the count passed is the number of files fully uploaded.
 					if(Globals.Renderer.IsCancelled)
 					{
-						this.UploadComplete(new UploadResult(UploadResultCode.CANCEL), i);
+						this.UploadComplete(new UploadResult(UploadResultCode.Cancel), i);
 						return;
 					}
 
@@ -103,7 +102,7 @@ namespace quaveria.zenbeLia
 
 				this.ProgressChanged(thumbfileList.Length, thumbfileList.Length);
 
-				this.UploadComplete(new UploadResult(UploadResultCode.SUCCESS), i);
+				this.UploadComplete(new UploadResult(UploadResultCode.Success), i);
 
 				return;
 			}
@@ -111,7 +110,7 @@ namespace quaveria.zenbeLia
 			{
 				// Any failure, including login or directory change, ends here with the count of
 				// files sent before it; the client is not closed on this path.
-				this.UploadComplete(new UploadResult(UploadResultCode.FAILURE, ex), i);
+				this.UploadComplete(new UploadResult(UploadResultCode.Exception, ex), i);
 
 				return;
 			}

@@ -435,6 +435,15 @@ namespace quaveria.zenbeLia
 		}
 	}
 
+	/// <summary>
+	/// A tip of the assistant: the short text shown and the long one behind "more information"
+	/// </summary>
+	internal struct Tip
+	{
+		public string Short;
+		public string Long;
+	}
+
 	#region Globals
 	
 	internal class Globals

@@ -177,7 +177,7 @@ namespace quaveria.zenbeLia
 				{
 					// Reports the page index reached; for a failure during the image-page pass
 					// this equals the total page count.
-					this.RenderComplete(new HtmlResult(HtmlResultCode.Failed,ex),this._CurrentPage);
+					this.RenderComplete(new HtmlResult(HtmlResultCode.Exception,ex),this._CurrentPage);
 					return;
 				}
 			}
@@ -185,7 +185,7 @@ namespace quaveria.zenbeLia
 			// Final progress is reported as pages complete, with the page count as the completion
 			// number.
 			this.ProgressChanged(this._TotalNumberOfPages,this._TotalNumberOfPages);
-			this.RenderComplete(new HtmlResult(HtmlResultCode.SuccessNoImage),this._TotalNumberOfPages);
+			this.RenderComplete(new HtmlResult(HtmlResultCode.Success),this._TotalNumberOfPages);
 		}
 
 		/// <summary>

@@ -329,4 +329,9 @@ namespace quaveria.zenbeLia
 		}
 
 	}
+
+	/// <summary>
+	/// Hover effect of the gallery thumbnails; frmTemplate indexes its combo with the value
+	/// </summary>
+	internal enum CssFilterType {None,Blur,Opacity}
 }

@@ -41,4 +41,6 @@ namespace quaveria.zenbeLia
 		#endregion
 
 	} //Class
+
+	internal enum HtmlResultCode {Success,Exception}
 }

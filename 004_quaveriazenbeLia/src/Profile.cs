@@ -307,4 +307,9 @@ namespace quaveria.zenbeLia
 			return clone;
 		}
 	}
+
+	/// <summary>
+	/// How an image is fitted to the target size
+	/// </summary>
+	internal enum ResizeType {Stretch,Crop,Scale,ConstrainWidth,ConstrainHeight}
 }

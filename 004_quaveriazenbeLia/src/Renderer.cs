@@ -207,7 +207,7 @@ namespace quaveria.zenbeLia
 
                 bool gallery = (Globals.CurrentProcessType == Globals.ProcessType.WebGallery);
 
-                // Checked before any work so a Render without LoadDirectory reports a GenericError
+                // Checked before any work so a Render without LoadDirectory reports an Exception result
                 // through the outer catch.
                 if (this._SourceDirectory == null || this._DestinationDirectory == null)
                 {
@@ -252,7 +252,7 @@ namespace quaveria.zenbeLia
                     if (this._Cancel)
                     {
                         // we have been cancelled;
-                        this.RenderComplete(new RendererResult(RendererResultCode.GenericCancel), renderedCount);
+                        this.RenderComplete(new RendererResult(RendererResultCode.Cancel), renderedCount);
                         return;
                     }
 
@@ -286,7 +286,7 @@ namespace quaveria.zenbeLia
                         // increment, so the 50th file is still written.
                         if (!isLicensed && (renderedCount >= 50))
                         {
-                            this.RenderComplete(new RendererResult(RendererResultCode.UnlicensedLimitReached), renderedCount);
+                            this.RenderComplete(new RendererResult(RendererResultCode.Unregistered), renderedCount);
                             return;
                         }
                     }
@@ -298,7 +298,7 @@ namespace quaveria.zenbeLia
                         // did the user choose to ignore errors and continue ?
                         if (!Globals.CurrentProfile.IgnoreErrors)
                         {
-                            this.RenderComplete(new RendererResult(RendererResultCode.GenericError,ex), renderedCount);
+                            this.RenderComplete(new RendererResult(RendererResultCode.Exception,ex), renderedCount);
                             return;
                         }
                     }
@@ -318,7 +318,7 @@ namespace quaveria.zenbeLia
 
                 // send a completed event
                 this.ProgressChanged(filesToProcess.Count, filesToProcess.Count);
-                this.RenderComplete(new RendererResult(RendererResultCode.GenericComplete), renderedCount);
+                this.RenderComplete(new RendererResult(RendererResultCode.Success), renderedCount);
                 
             }
             catch (Exception ex)
@@ -326,7 +326,7 @@ namespace quaveria.zenbeLia
                 // Anything thrown outside the per-file try, such as a bad source folder, ends the
                 // run with a count of 0.
                 this.AddGetError(ex.Message, true);
-                this.RenderComplete(new RendererResult(RendererResultCode.GenericError, ex), 0);
+                this.RenderComplete(new RendererResult(RendererResultCode.Exception, ex), 0);
                 return;
             }
 		}

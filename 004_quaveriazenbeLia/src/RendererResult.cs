@@ -56,4 +56,6 @@ namespace quaveria.zenbeLia
 
 		}
 	}
+
+	internal enum RendererResultCode {Success,Cancel,Exception,Unregistered}
 }

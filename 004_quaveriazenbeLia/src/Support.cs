@@ -210,7 +210,7 @@ namespace quaveria.zenbeLia
 
         internal static bool Lianne(string s)
         {
-            string drive = System.Environment.SystemDirectory.Substring(0, 1);
+            string drive = Functions.Left(System.Environment.SystemDirectory, 1, false);
             string salt = GetVolumeSerial(drive);
             string key = "SALT_PLACEHOLDER";
             const string hash = "SHA1";
@@ -237,9 +237,46 @@ namespace quaveria.zenbeLia
         }
 
 
+        /// <summary>
+        /// Reads the date that SaveDate stored. True only for the mark that Lianne saves for an
+        /// accepted key; otherwise remaining is what is left of the trial that began on that date.
+        /// A first start begins the trial now.
+        /// </summary>
+        internal static bool LoadDefaults(out TimeSpan remaining, out DateTime buildDate)
+        {
+            remaining = TimeSpan.Zero;
+            buildDate = DateTime.MinValue;
+            string drive = Functions.Left(System.Environment.SystemDirectory, 1, false);
+            string salt = System.Windows.Forms.Application.ProductName + GetVolumeSerial(drive);
+            string key = "SALT_PLACEHOLDER";
+            const string hash = "SHA1";
+            try
+            {
+                string cipher = (string)System.Windows.Forms.Application.UserAppDataRegistry.GetValue("Welcome");
+                if (cipher == null)
+                {
+                    SaveDate(DateTime.Now);
+                    cipher = (string)System.Windows.Forms.Application.UserAppDataRegistry.GetValue("Welcome");
+                }
+                buildDate = DateTime.Parse(Decrypt(cipher, salt, key, hash, 2, 256), System.Globalization.CultureInfo.InvariantCulture);
+            }
+            catch
+            {
+                return false;
+            }
+            if (buildDate == DateTime.Parse("01/01/2016", System.Globalization.CultureInfo.InvariantCulture))
+            {
+                remaining = TimeSpan.FromDays(lngd);
+                return true;
+            }
+            remaining = buildDate.AddDays(lngd) - DateTime.Now;
+            return false;
+        }
+
+
         internal static bool SaveDate(System.DateTime dt)
         {
-            string drive = System.Environment.SystemDirectory.Substring(0, 1);
+            string drive = Functions.Left(System.Environment.SystemDirectory, 1, false);
             string pretext = dt.ToString(System.Globalization.CultureInfo.InvariantCulture);
             string salt = System.Windows.Forms.Application.ProductName + GetVolumeSerial(drive);
             string key = "SALT_PLACEHOLDER";

@@ -25,7 +25,7 @@ namespace quaveria.zenbeLia
 		/// <param name="uploadException">upload exception</param>
 		internal UploadResult(UploadResultCode resultCode, Exception uploadException)
 		{
-			// The exception may be null; it is only set when the code is FAILURE.
+			// The exception may be null; it is only set when the code is Exception.
 			this._ResultCode = resultCode;
 			this._UploadException = uploadException;
 		}
@@ -74,4 +74,6 @@ namespace quaveria.zenbeLia
 		protected Exception _UploadException;
 		#endregion
 	}// class UploadResult
+
+	internal enum UploadResultCode {Success,Cancel,Exception}
 }// namespace quaveria.zenbeLia

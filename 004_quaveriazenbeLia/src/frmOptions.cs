@@ -10,6 +10,7 @@ namespace quaveria.zenbeLia
     using System.Text;
     using System.Windows.Forms;
     using quaveria.Dranefen.BalloonTip;
+    using quaveria.md2Utility;
     /// <summary>
     /// This is the options dialog. It loads a clone of the current profile into the tabs and
     /// commits it back only through OK or a profile save.

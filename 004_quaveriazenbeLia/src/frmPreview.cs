@@ -50,7 +50,7 @@ namespace quaveria.zenbeLia
 			}
 			catch (Exception ex)
 			{
-				md2Plugin.Functions.ErrorBox("Error loading preview image from disk", ex.Message);
+				Functions.ErrorBox("Error loading preview image from disk", ex.Message);
 				this.Close();
 			}
 			finally

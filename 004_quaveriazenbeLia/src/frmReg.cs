@@ -334,7 +334,7 @@ namespace quaveria.zenbeLia
 		{
 			// Shows the value from Support.GetVolumeSerial for the first character of the system
 			// directory, which is its drive letter.
-			lblHeader.Text="Reg ID: " + Support.GetVolumeSerial(Environment.SystemDirectory.Substring(0,1));
+			lblHeader.Text="Reg ID: " + Support.GetVolumeSerial(Functions.Left(Environment.SystemDirectory, 1, false));
 			lblHeader.ForeColor=Color.Black;
 			lblTimeSpan.Text="\r\nPlease write this number down as you will need it for registration.";
 			// The key box and OK button take the place of the hidden key button at nearly the same

@@ -178,7 +178,7 @@ namespace quaveria.zenbeLia
 				}
 				catch (Exception exRename) 
 				{
-					md2Plugin.Functions.ErrorBox("I had trouble renaming the file for you", exRename.Message);
+					Functions.ErrorBox("I had trouble renaming the file for you", exRename.Message);
 					return;
 				}
 				this.DialogResult=DialogResult.OK;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using quaveria.md2Plugin;
 using quaveria.Dranefen.BalloonTip;
 
 namespace quaveria.zenbeLia

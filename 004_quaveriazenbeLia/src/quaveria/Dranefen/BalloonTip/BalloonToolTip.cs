@@ -43,6 +43,13 @@ namespace quaveria.Dranefen.BalloonTip
             [MarshalAs(UnmanagedType.LPTStr)]
             public string text;
             public IntPtr lparam;
+
+            public TOOLINFO(int flags)
+            {
+                this = new TOOLINFO();
+                this.cbSize = Marshal.SizeOf(typeof(TOOLINFO));
+                this.flags = flags;
+            }
         }
 
         public struct RECT
@@ -153,7 +160,7 @@ namespace quaveria.Dranefen.BalloonTip
             // WS_POPUP makes it a top-level popup and TTS_BALLOON gives the balloon shape.
             createParams.Style = BalloonNativeMethods.WS_POPUP | TTS_BALLOON;
             createParams.ExStyle = 0;
-            createParams.Caption = null;
+            createParams.Caption = string.Empty;
             return createParams;
         }
     }

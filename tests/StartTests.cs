@@ -1,0 +1,54 @@
+using System;
+using System.Windows.Forms;
+using quaveria.zenbeLia;
+using Xunit;
+
+namespace quaveria.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void FirstStartBeginsTheTrialAndAnOldStartLeavesNoTime()
+        {
+            Application.UserAppDataRegistry.DeleteValue("Welcome", false);
+            TimeSpan remaining;
+            DateTime buildDate;
+
+            Assert.False(Support.LoadDefaults(out remaining, out buildDate));
+            Assert.True(remaining <= TimeSpan.FromDays(15) && remaining > TimeSpan.FromDays(15) - TimeSpan.FromMinutes(1), remaining.ToString());
+
+            Assert.True(Support.SaveDate(DateTime.Now.AddDays(-20)));
+            Assert.False(Support.LoadDefaults(out remaining, out buildDate));
+            Assert.True(remaining <= TimeSpan.Zero, remaining.ToString());
+            Application.UserAppDataRegistry.DeleteValue("Welcome", false);
+        }
+
+        [Fact]
+        public void AnUnreadableStoredDateGivesNoTime()
+        {
+            Application.UserAppDataRegistry.SetValue("Welcome", "not a date");
+            TimeSpan remaining;
+            DateTime buildDate;
+
+            Assert.False(Support.LoadDefaults(out remaining, out buildDate));
+            Assert.Equal(TimeSpan.Zero, remaining);
+            Application.UserAppDataRegistry.DeleteValue("Welcome", false);
+        }
+
+        [Fact]
+        public void ShippedTipsLoadAndNextTipPicksOne()
+        {
+            Functions.LoadTips();
+            Assert.True(Globals._Tips.Count >= 5);
+            Functions.NextTip();
+            Assert.False(string.IsNullOrEmpty(Globals.CurrentTip.Short));
+            Assert.False(string.IsNullOrEmpty(Globals.CurrentTip.Long));
+        }
+
+        [Fact]
+        public void AnInvalidKeyIsRefused()
+        {
+            Assert.False(Support.Lianne("AAAAAAAAAAAAAAAA"));
+        }
+    }
+}
