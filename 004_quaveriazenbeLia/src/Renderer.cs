@@ -521,6 +521,9 @@ namespace quaveria.zenbeLia
                     // square off the image
                     thumb = new System.Drawing.Bitmap(imageTargetWidth, imageTargetHeight);
                 }
+                // The effect plug-ins copy this resolution to the bitmaps they make, and a new
+                // bitmap has none under libgdiplus.
+                thumb.SetResolution(srcImg.HorizontalResolution, srcImg.VerticalResolution);
 
 
                 Graphics graphic = Graphics.FromImage(thumb);

@@ -254,7 +254,16 @@ namespace quaveria.Dranefen.BalloonTip
             // its tools.
             if (m_window.Handle != IntPtr.Zero)
             {
-                m_window.DestroyHandle();
+                try
+                {
+                    m_window.DestroyHandle();
+                }
+                catch (InvalidCastException)
+                {
+                    // Mono's X11 driver destroys only windows that belong to a Control, and throws
+                    // for this plain NativeWindow; the handle is let go instead.
+                    m_window.ReleaseHandle();
+                }
             }
 
             base.Dispose(disposing);
