@@ -9,8 +9,8 @@ using Xunit;
 
 namespace quaveria.Tests
 {
-    /// <summary>Runs thumbnails as frmMain does: InitialiseRenderer, then Render with its events.</summary>
-    public class ThumbnailTests : IDisposable
+    /// <summary>Source and destination folders and a fresh trial profile for each test.</summary>
+    public abstract class ProgramTest : IDisposable
     {
         internal readonly string Source = TempFolder();
         internal readonly string Destination = TempFolder();
@@ -29,13 +29,15 @@ namespace quaveria.Tests
                     b.Save(Path.Combine(folder, "img" + i + ".jpg"), ImageFormat.Jpeg);
         }
 
-        public ThumbnailTests()
+        protected ProgramTest()
         {
             Globals.CurrentProfile = new Profile();
             Globals.CurrentProfile.TargetSize = new Size(150, 113);
             Globals.CurrentProfile.GallerySize = new Size(640, 480);
             Globals.CurrentProcessType = Globals.ProcessType.Thumbnails;
             Globals.Licenced = false;
+            // The program's build makes its Profiles folder; the test output has none.
+            Directory.CreateDirectory(Globals.GLOBAL_PROFILE_DIRECTORY);
         }
 
         public void Dispose()
@@ -56,7 +58,11 @@ namespace quaveria.Tests
             count = number;
             return result;
         }
+    }
 
+    /// <summary>Runs thumbnails as frmMain does: InitialiseRenderer, then Render with its events.</summary>
+    public class ThumbnailTests : ProgramTest
+    {
         [Fact]
         public void ThumbnailsAreNamedSizedAndFormattedByTheProfile()
         {
