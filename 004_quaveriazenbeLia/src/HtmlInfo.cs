@@ -88,6 +88,20 @@ namespace quaveria.zenbeLia
 		/// </summary>
 		protected int _NumberOfThumbsForLastPage; // calculated number of thumbs for the last page
 
+		/// <summary>
+		/// Plain working defaults: the shipped template, readable fonts, the link texts, a title and
+		/// a white page; Columns and Rows keep their initial values.
+		/// </summary>
+		public HtmlInfo()
+		{
+			_TemplateFile = "default.html";
+			_TitleFont = new FontInfo("Arial", 14, true, false, false, Color.Black);
+			_BodyFont = _CellFont = _LinkFont = new FontInfo("Arial", 10, false, false, false, Color.Black);
+			_FirstLink = "First"; _PreviousLink = "Previous"; _NextLink = "Next"; _LastLink = "Last"; _IndexLink = "Index";
+			_PageTitle = "Gallery";
+			_BackgroundColour = Color.White;
+		}
+
 		public string TemplateFile
 		{
 			get { return _TemplateFile; }
