@@ -1,7 +1,8 @@
 /*
  * Browses the images of a folder (Globals.ImgWildcards). The selected image is shown with the EXIF
- * values read from its property items, rationals decoded by EXIF.EXIFRational; an image without
- * them shows none. Rename opens frmRename on the selected file and the list follows the new name.
+ * values read from its property items, rationals decoded by EXIF.EXIFRational (an exposure time shown
+ * as its fraction); an image without them shows none. Rename opens frmRename on the selected file
+ * and the list follows the new name.
  */
 using System;
 using System.Drawing;
@@ -150,7 +151,7 @@ namespace quaveria.zenbeLia
 
 		private string SelectedPath
 		{
-			get { return this._Folder.FullName + @"\" + this.lstFiles.SelectedItem; }
+			get { return Path.Combine(this._Folder.FullName, (string)this.lstFiles.SelectedItem); }
 		}
 
 		private void lstFiles_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -162,17 +163,20 @@ namespace quaveria.zenbeLia
 
 			try
 			{
-				// Read from memory, so the file stays free to be renamed.
-				Image img = Image.FromStream(new MemoryStream(File.ReadAllBytes(this.SelectedPath)));
-				this.picImage.Image = img;
-				for (int i = 0; i < EXIF_TAGS.Length; i++)
+				// Read from the file (libgdiplus gives no EXIF for an image read from a stream), shown
+				// as a copy and disposed, so the file stays free to be renamed.
+				using (Image img = Image.FromFile(this.SelectedPath))
 				{
-					string value = string.Empty;
-					if (Array.IndexOf(img.PropertyIdList, EXIF_TAGS[i]) > -1)
+					this.picImage.Image = new Bitmap(img);
+					for (int i = 0; i < EXIF_TAGS.Length; i++)
 					{
-						value = PropertyToString(img.GetPropertyItem(EXIF_TAGS[i]));
+						string value = string.Empty;
+						if (Array.IndexOf(img.PropertyIdList, EXIF_TAGS[i]) > -1)
+						{
+							value = PropertyToString(img.GetPropertyItem(EXIF_TAGS[i]));
+						}
+						this.lvExif.Items.Add(new ListViewItem(new string[] {EXIF_CAPTIONS[i], value}));
 					}
-					this.lvExif.Items.Add(new ListViewItem(new string[] {EXIF_CAPTIONS[i], value}));
 				}
 			}
 			catch (Exception ex)
@@ -196,7 +200,10 @@ namespace quaveria.zenbeLia
 					return BitConverter.ToUInt32(item.Value, 0).ToString();
 				case 5:
 				case 10:
-					return new EXIFRational(item.Value).ToString();
+					// An exposure time is shown as its fraction: 1/250 s would be 0.00 with two decimals.
+					EXIFRational rational = new EXIFRational(item.Value);
+					if (item.Id == 0x829A && rational.Denominator != 0) return rational.Numerator + "/" + rational.Denominator;
+					return rational.ToString();
 				default:
 					return string.Empty;
 			}
