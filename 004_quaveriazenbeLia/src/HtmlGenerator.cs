@@ -737,7 +737,7 @@ namespace quaveria.zenbeLia
                             // Captions pass ThumbText through the per-image substitutions with the
                             // item's list position, so [ImageIndex] keeps counting across pages;
                             // the first item on a page starting at 12 shows 13.
-                            sb.Append(DoDynamicSubstitutions(this._HtmlInfo.ThumbText ?? string.Empty,info,startIndex + feederIndex));
+                            sb.Append(DoDynamicSubstitutions(this._HtmlInfo.ThumbText,info,startIndex + feederIndex));
 							sb.Append("</td>\r\n");
 						}
 						

@@ -89,16 +89,19 @@ namespace quaveria.zenbeLia
 		protected int _NumberOfThumbsForLastPage; // calculated number of thumbs for the last page
 
 		/// <summary>
-		/// Plain working defaults: the shipped template, readable fonts, the link texts, a title and
-		/// a white page; Columns and Rows keep their initial values.
+		/// Plain working defaults: the shipped template, readable fonts, the link texts, a title, no
+		/// caption and a white page; Columns and Rows keep their initial values.
 		/// </summary>
 		public HtmlInfo()
 		{
 			_TemplateFile = "default.html";
 			_TitleFont = new FontInfo("Arial", 14, true, false, false, Color.Black);
-			_BodyFont = _CellFont = _LinkFont = new FontInfo("Arial", 10, false, false, false, Color.Black);
+			_BodyFont = new FontInfo("Arial", 10, false, false, false, Color.Black);
+			_CellFont = new FontInfo("Arial", 10, false, false, false, Color.Black);
+			_LinkFont = new FontInfo("Arial", 10, false, false, false, Color.Black);
 			_FirstLink = "First"; _PreviousLink = "Previous"; _NextLink = "Next"; _LastLink = "Last"; _IndexLink = "Index";
 			_PageTitle = "Gallery";
+			_ThumbText = string.Empty;
 			_BackgroundColour = Color.White;
 		}
 
