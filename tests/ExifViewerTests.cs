@@ -36,7 +36,7 @@ namespace quaveria.Tests
             Directory.Delete(Folder, true);
         }
 
-        static PropertyItem Tag(int id, short type, byte[] value)
+        internal static PropertyItem Tag(int id, short type, byte[] value)
         {
             PropertyItem item = (PropertyItem)FormatterServices.GetUninitializedObject(typeof(PropertyItem));
             item.Id = id; item.Type = type; item.Len = value.Length; item.Value = value;
@@ -44,7 +44,7 @@ namespace quaveria.Tests
         }
 
         /// <summary>The JPEG with an Exif APP1 segment: the IFD0 tags, a pointer to the Exif IFD, and its tags.</summary>
-        static byte[] WithExif(byte[] jpeg, PropertyItem[] ifd0, PropertyItem[] exif)
+        internal static byte[] WithExif(byte[] jpeg, PropertyItem[] ifd0, PropertyItem[] exif)
         {
             int exifAt = 8 + 2 + 12 * (ifd0.Length + 1) + 4 + ifd0.Where(t => t.Len > 4).Sum(t => t.Len);
             MemoryStream tiff = new MemoryStream();
@@ -72,18 +72,13 @@ namespace quaveria.Tests
             foreach (PropertyItem t in tags) if (t.Len > 4) w.Write(t.Value);
         }
 
-        static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true).Single();
-        }
-
-        ListBox Files { get { return Find<ListBox>(Viewer, "lstFiles"); } }
+        ListBox Files { get { return OptionsTests.Find<ListBox>(Viewer, "lstFiles"); } }
 
         /// <summary>Selects the file and returns the EXIF list's values by caption.</summary>
         System.Collections.Generic.Dictionary<string, string> Values(string file)
         {
             Files.SelectedItem = file;
-            return Find<ListView>(Viewer, "lvExif").Items.Cast<ListViewItem>().ToDictionary(row => row.Text, row => row.SubItems[1].Text);
+            return OptionsTests.Find<ListView>(Viewer, "lvExif").Items.Cast<ListViewItem>().ToDictionary(row => row.Text, row => row.SubItems[1].Text);
         }
 
         [Fact]
@@ -92,14 +87,14 @@ namespace quaveria.Tests
             Assert.Equal(new[] { "img0.jpg", "img1.jpg" }, Files.Items.Cast<string>().OrderBy(n => n));
 
             var tagged = Values("img0.jpg");
-            Assert.NotNull(Find<PictureBox>(Viewer, "picImage").Image);
+            Assert.NotNull(OptionsTests.Find<PictureBox>(Viewer, "picImage").Image);
             Assert.Equal("Quaveria", tagged["Camera make"]);
             Assert.Equal("QV-1", tagged["Camera model"]);
             Assert.Equal("1/250", tagged["Exposure time"]);
             Assert.Equal("", tagged["ISO"]);
 
             var untagged = Values("img1.jpg");
-            Assert.NotNull(Find<PictureBox>(Viewer, "picImage").Image);
+            Assert.NotNull(OptionsTests.Find<PictureBox>(Viewer, "picImage").Image);
             Assert.All(untagged.Values, value => Assert.Equal("", value));
         }
 
@@ -119,7 +114,7 @@ namespace quaveria.Tests
                 timer.Stop();
                 try
                 {
-                    TextBox text = Find<TextBox>(rename, "txtFilename");
+                    TextBox text = OptionsTests.Find<TextBox>(rename, "txtFilename");
                     MethodInfo accept = typeof(frmRename).GetMethod("cmdAccept_Click", BindingFlags.NonPublic | BindingFlags.Instance);
                     text.Text = "bad:name";
                     accept.Invoke(rename, new object[] { null, EventArgs.Empty });
@@ -131,7 +126,7 @@ namespace quaveria.Tests
                 finally { rename.Close(); }
             };
             timer.Start();
-            Find<Button>(Viewer, "cmdRename").PerformClick();
+            OptionsTests.Find<Button>(Viewer, "cmdRename").PerformClick();
             timer.Dispose();
 
             Assert.False(string.IsNullOrEmpty(refusedError));

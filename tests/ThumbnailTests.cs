@@ -67,6 +67,10 @@ namespace quaveria.Tests
         public void ThumbnailsAreNamedSizedAndFormattedByTheProfile()
         {
             MakeImages(Source, 3, 400, 300);
+            // A camera's picture carries EXIF, which the thumbnail takes over where it can.
+            string photo = Path.Combine(Source, "img0.jpg");
+            File.WriteAllBytes(photo, ExifViewerTests.WithExif(File.ReadAllBytes(photo),
+                new[] { ExifViewerTests.Tag(0x010F, 2, System.Text.Encoding.ASCII.GetBytes("Quaveria\0")) }, new System.Drawing.Imaging.PropertyItem[0]));
             Globals.CurrentProfile.FileNameType.RenamingType = RenamingType.Prefix;
             Globals.CurrentProfile.ResizeType = ResizeType.Stretch;
             Globals.CurrentProfile.SaveFormat.FileType = new ImageComboBox.ImageComboBoxItem("PNG", ImageFormat.Png.Guid);

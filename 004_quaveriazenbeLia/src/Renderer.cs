@@ -387,7 +387,14 @@ namespace quaveria.zenbeLia
 		{
             if (updatedExifOrientation != null)
             {
-                thumb.SetPropertyItem(updatedExifOrientation);
+                try
+                {
+                    thumb.SetPropertyItem(updatedExifOrientation);
+                }
+                catch (NotSupportedException)
+                {
+                    // libgdiplus keeps no EXIF on a bitmap it made; the thumbnail goes without.
+                }
             }
 
 			// write out resolution
@@ -690,9 +697,16 @@ namespace quaveria.zenbeLia
 			{
 
 				// copy the original exif properties to the new image
-				for(int i=0; i < props.Length; i++)
+				try
 				{
-					thumb.SetPropertyItem(props[i]);
+					for(int i=0; i < props.Length; i++)
+					{
+						thumb.SetPropertyItem(props[i]);
+					}
+				}
+				catch(NotSupportedException)
+				{
+					// libgdiplus keeps no EXIF on a bitmap it made; the thumbnail goes without.
 				}
 			}
 		}
