@@ -932,8 +932,8 @@ namespace quaveria.zenbeLia
 		}
 
 		/// <summary>
-		/// Common tail for every finished, cancelled or failed run. In autostart mode it exits the
-		/// application instead of resetting the form, and no browser prompt is shown.
+		/// Common tail for every finished, cancelled or failed run. In autostart mode it then exits
+		/// the application, and no browser prompt is shown.
 		/// </summary>
 		private void FinaliseAfterGeneration(bool success)
 		{
@@ -990,8 +990,9 @@ namespace quaveria.zenbeLia
 			
 			status.Panels[0].Text = "Ready";
 
-			if ( !ThumbMain.autostart ) this.ResetForm();
-			else Application.Exit();
+			// The form is reset first, since closing is refused while Globals.Working is set.
+			this.ResetForm();
+			if ( ThumbMain.autostart ) Application.Exit();
 		}
 
 		/// <summary>
