@@ -25,6 +25,23 @@ namespace quaveria.Tests
         }
 
         [Fact]
+        public void EachConfigPanelLoadsItsEngineAndPreviewRendersIntoThePicture()
+        {
+            foreach (md2Plugin_Interface.ITNPlugin engine in new md2Plugin_Interface.ITNPlugin[] { new md2Plugin_Borders.Engine(), new md2Plugin_TextComposite.Engine() })
+                using (Form host = new Form())
+                {
+                    UserControl config = engine.GetConfigControl();
+                    host.Controls.Add(config);
+                    host.Show();
+                    PictureBox picture = OptionsTests.Find<PictureBox>(config, "picPreview");
+                    Image before = picture.Image;
+                    OptionsTests.Find<Button>(config, "cmdRefresh").PerformClick();
+                    Assert.NotSame(before, picture.Image);
+                    Assert.StartsWith(engine.GetVersion()[2], OptionsTests.Find<GroupBox>(config, "grpPlugin").Text);
+                }
+        }
+
+        [Fact]
         public void TextRenderDrawsItsTextInTheInnerColour()
         {
             md2Plugin_TextComposite.Engine engine = new md2Plugin_TextComposite.Engine();

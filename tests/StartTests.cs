@@ -46,6 +46,27 @@ namespace quaveria.Tests
         }
 
         [Fact]
+        public void TrialAboutAndLogDialogsOpenWithTheirResources()
+        {
+            using (frmReg reg = new frmReg(TimeSpan.FromDays(3.5)))
+            {
+                reg.Show();
+                Assert.NotNull(reg.BackgroundImage);
+                Assert.Contains("3 days, 12 hours", OptionsTests.Find<Label>(reg, "lblTimeSpan").Text);
+            }
+            using (frmAbout about = new frmAbout())
+            {
+                about.Show();
+                Assert.Equal("quaveria Thumbnailer", OptionsTests.Find<Label>(about, "lblProduct").Text);
+            }
+            using (frmLogDialog log = new frmLogDialog(new System.Collections.ArrayList { "first error", "second error" }))
+            {
+                log.Show();
+                Assert.Equal(2, OptionsTests.Find<ListBox>(log, "lstErrors").Items.Count);
+            }
+        }
+
+        [Fact]
         public void AnInvalidKeyIsRefused()
         {
             Assert.False(Support.Lianne("AAAAAAAAAAAAAAAA"));
