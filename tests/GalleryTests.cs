@@ -10,40 +10,22 @@ using Xunit;
 namespace quaveria.Tests
 {
     /// <summary>Web galleries as frmMain makes them, and the dialogs that set them up.</summary>
-    public class GalleryTests : IDisposable
+    public class GalleryTests : ProgramTest
     {
-        readonly string Source = ThumbnailTests.TempFolder();
-        readonly string Destination = ThumbnailTests.TempFolder();
-
         public GalleryTests()
         {
-            Globals.CurrentProfile = new Profile();
-            Globals.CurrentProfile.TargetSize = new Size(150, 113);
-            Globals.CurrentProfile.GallerySize = new Size(640, 480);
             Globals.CurrentProcessType = Globals.ProcessType.WebGallery;
-            Globals.Licenced = false;
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(Source, true);
-            Directory.Delete(Destination, true);
-        }
-
-        static T Find<T>(Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
         }
 
         [Fact]
         public void GalleryRunWritesLinkedIndexPagesAndOnePagePerImage()
         {
-            ThumbnailTests.MakeImages(Source, 5, 400, 300);
+            MakeImages(Source, 5, 400, 300);
             HtmlInfo html = Globals.CurrentProfile.HtmlInfo;
             html.Columns = 2;
             html.Rows = 2;
             int count;
-            Assert.Equal(RendererResultCode.Success, ThumbnailTests.Run(Source, Destination, null, out count).ResultCode);
+            Assert.Equal(RendererResultCode.Success, Run(Source, Destination, null, out count).ResultCode);
 
             // As ThumbGenerationBatchCompleted does, but on this thread.
             html.SetNumberOfThumbs(count);
@@ -87,8 +69,8 @@ namespace quaveria.Tests
                 try { form.Show(); }
                 finally { Application.ThreadException -= onError; }
                 Assert.Null(error);
-                Find<TextBox>(form, "txtPageTitle").Text = "Holiday";
-                Find<Button>(form, "cmdOK").PerformClick();
+                OptionsTests.Find<TextBox>(form, "txtPageTitle").Text = "Holiday";
+                OptionsTests.Find<Button>(form, "cmdOK").PerformClick();
             }
 
             Assert.Equal("Holiday", profile.HtmlInfo.PageTitle);
@@ -106,9 +88,9 @@ namespace quaveria.Tests
             using (frmBaseTemplate form = new frmBaseTemplate(profile))
             {
                 form.Show();
-                ListBox list = Find<ListBox>(form, "lstTemplates");
+                ListBox list = OptionsTests.Find<ListBox>(form, "lstTemplates");
                 list.SelectedItem = "default.html";
-                Find<Button>(form, "cmdOK").PerformClick();
+                OptionsTests.Find<Button>(form, "cmdOK").PerformClick();
                 Assert.Equal(DialogResult.OK, form.DialogResult);
             }
 
@@ -120,21 +102,10 @@ namespace quaveria.Tests
         {
             Globals.CurrentProfile.FileNameType.RenamingType = RenamingType.CopySource;
             string destination = Path.Combine(Destination, "new");
-            string shown = null;
-            // The refusal is a MessageBox; this timer runs in its modal loop and closes it.
-            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
-            {
-                timer.Interval = 200;
-                timer.Tick += delegate
-                {
-                    foreach (Form f in Application.OpenForms)
-                        if (f.Text == "Profile Settings") { shown = f.Text; f.Close(); break; }
-                };
-                timer.Start();
-                Assert.False(Functions.InitialiseRenderer(Source, destination, null));
-            }
-
-            Assert.Equal("Profile Settings", shown);
+            bool initialised = true;
+            // The refusal is a message box.
+            Assert.Equal(1, OptionsTests.DismissingMessageBoxes(delegate { initialised = Functions.InitialiseRenderer(Source, destination, null); }));
+            Assert.False(initialised);
             Assert.False(Directory.Exists(destination));
         }
     }
