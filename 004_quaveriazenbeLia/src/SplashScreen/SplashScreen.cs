@@ -6,32 +6,32 @@ namespace SplashScreen
 {
 	/// <summary>
 	/// The splash window shown while the program starts. It lives on the UI thread, so the forms
-	/// that hide, show or own it do so directly.
+	/// that hide, show or own it do so directly; it paints itself, so a Refresh shows it whole
+	/// while that thread is busy starting up.
 	/// </summary>
 	public class SplashScreen : Form
 	{
 		private static SplashScreen ms_frmSplash = null;
-		private Label lblStatus;
+		private string _Status = string.Empty;
 
 		private SplashScreen()
 		{
-			this.lblStatus = new Label();
-			this.lblStatus.BackColor = Color.Transparent;
-			this.lblStatus.Location = new Point(16, 112);
-			this.lblStatus.Size = new Size(288, 20);
-			Label lblTitle = new Label();
-			lblTitle.Font = new Font("Trebuchet MS", 18F, FontStyle.Bold);
-			lblTitle.Location = new Point(16, 32);
-			lblTitle.Size = new Size(288, 64);
-			lblTitle.Text = Application.ProductName + "\r\n" + Application.ProductVersion;
-			this.Controls.Add(lblTitle);
-			this.Controls.Add(this.lblStatus);
 			this.BackColor = Color.White;
-			this.ClientSize = new Size(320, 144);
+			this.ClientSize = new Size(360, 144);
 			this.FormBorderStyle = FormBorderStyle.None;
 			this.ShowInTaskbar = false;
 			this.StartPosition = FormStartPosition.CenterScreen;
 			this.Text = Application.ProductName;
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			using (Font title = new Font("Trebuchet MS", 18F, FontStyle.Bold))
+			{
+				e.Graphics.DrawString(Application.ProductName + "\r\n" + Application.ProductVersion, title, Brushes.Black, 16, 32);
+			}
+			e.Graphics.DrawString(_Status, this.Font, Brushes.Black, 16, 112);
 		}
 
 		/// <summary>
@@ -53,8 +53,8 @@ namespace SplashScreen
 		public static void SetStatus(string newStatus)
 		{
 			if (ms_frmSplash == null) return;
-			ms_frmSplash.lblStatus.Text = newStatus;
-			ms_frmSplash.lblStatus.Refresh();
+			ms_frmSplash._Status = newStatus;
+			ms_frmSplash.Refresh();
 		}
 
 		public static void CloseForm()
