@@ -52,5 +52,21 @@ namespace quaveria.Tests
                     if (result.GetPixel(x, y).ToArgb() == Color.FromArgb(255, 250, 250, 250).ToArgb()) inner++;
             Assert.True(inner > 50, inner + " pixels of the inner colour");
         }
+
+        [Fact]
+        public void TextDecimalCoordinateTheValidationAcceptsIsStoredAndRenders()
+        {
+            md2Plugin_TextComposite.Engine engine = new md2Plugin_TextComposite.Engine();
+            using (Form host = new Form())
+            {
+                UserControl config = engine.GetConfigControl();
+                host.Controls.Add(config);
+                host.Show();
+                OptionsTests.Find<TextBox>(config, "txtX").Text = "25.5";
+                engine.UpdateParametersFromGUI();
+                Assert.Equal("25", engine.GetParameters()[13].ToString());
+                engine.Render(Picture(300, 100, Color.Black), null).Dispose();
+            }
+        }
     }
 }

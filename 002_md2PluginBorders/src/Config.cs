@@ -478,8 +478,11 @@ namespace md2Plugin_Borders
             this.picBox.BackColor = this.colorDialogBackground.Color;
             this.picPreview.BackColor = this.colorDialogBackground.Color;
             // A fresh clone is passed each time because Engine.Render disposes its input; passing
-            // mBitmap itself would leave nothing for the next preview.
+            // mBitmap itself would leave nothing for the next preview. The picture replaced is
+            // used nowhere else, so it is disposed.
+            Image old = picPreview.Image;
             picPreview.Image = _tnEngine.Render((Bitmap)mBitmap.Clone(), null);
+            old.Dispose();
             Cursor.Current = Cursors.Default;
         }
 

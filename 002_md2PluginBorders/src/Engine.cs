@@ -184,6 +184,7 @@ namespace md2Plugin_Borders
             // zero, 1f/0 would give infinity in the translation.
             Matrix m = new Matrix(shadowSize, 0f, 0f, shadowSize, offset * (1f / shadowSize), offset * (1f / shadowSize));
             s_g.Transform = m;
+            m.Dispose();
 
             SolidBrush sBrush = new SolidBrush(sColor);
             s_g.FillRectangle(sBrush, 0, 0, s.Width, s.Height);

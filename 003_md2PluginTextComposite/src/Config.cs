@@ -530,11 +530,11 @@ namespace md2Plugin_TextComposite {
             myEngine.SetParameter(clrBack.Color.B, 10);
             myEngine.SetParameter(cmdEffectStyle.SelectedIndex.ToString(), 11);
             myEngine.SetParameter(txtText.Text, 12);
-            // int.Parse throws on empty or non-integer text, so a failed coordinate ends the
-            // update here; earlier slots are already stored. validCo_ord accepts decimals like
-            // "12.5" that this parse rejects.
-            myEngine.SetParameter(int.Parse(this.txtX.Text), 13);
-            myEngine.SetParameter(int.Parse(this.txtY.Text), 14);
+            // Parsed as validCo_ord reads it, then truncated to the whole pixels the Engine reads,
+            // so "12.5" is stored as 12. Empty text, which validCo_ord rejects, still throws here
+            // after the earlier slots are stored.
+            myEngine.SetParameter((int)Double.Parse(this.txtX.Text, NumberStyles.Number, CultureInfo.InvariantCulture), 13);
+            myEngine.SetParameter((int)Double.Parse(this.txtY.Text, NumberStyles.Number, CultureInfo.InvariantCulture), 14);
         }
 
         /// <summary>
@@ -545,10 +545,12 @@ namespace md2Plugin_TextComposite {
             Cursor.Current = Cursors.WaitCursor;
             // Get new parameters
             UpdateParameters();
-            // Send the preview image for rendering
+            // Send the preview image for rendering; the picture it replaces is used nowhere else
+            Image old = this.picPreview.Image;
             this.picPreview.Image = myEngine.Render(
                 (Bitmap)InitialImage.Clone(),
                 null);
+            old.Dispose();
             Cursor.Current = Cursors.Default;
         }
 

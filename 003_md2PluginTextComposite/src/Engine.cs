@@ -201,9 +201,12 @@ namespace md2Plugin_TextComposite
 					// gives about 0.69 pixels.
 					Matrix		matTemp2 = new Matrix( 0.25f, 0, 0, 0.25f, settings.font.SizeInPoints/40, settings.font.SizeInPoints/40);
 					gTemp2.Transform = matTemp2;
+					matTemp2.Dispose();
+					SolidBrush	sldBrushOutline = new SolidBrush( settings.outlineColor );
 					gTemp2.DrawString( text1, settings.font, 
-						new SolidBrush( settings.outlineColor ), pnt.X, pnt.Y, 
+						sldBrushOutline, pnt.X, pnt.Y, 
 						StringFormat.GenericTypographic);
+					sldBrushOutline.Dispose();
 					gTemp2.Dispose();
 				
 					// Stretching the quarter-size bitmap to the full size blurs the outline color;
@@ -217,7 +220,6 @@ namespace md2Plugin_TextComposite
 					g.DrawString( text1, settings.font, 
 						sldBrushInner, pnt.X, pnt.Y, 
 						StringFormat.GenericTypographic);
-					sldBrushInner.Dispose();
 					
 					bmpTemp2.Dispose();
 				break;
@@ -294,6 +296,7 @@ namespace md2Plugin_TextComposite
 					sldBrushGray.Dispose();
 					break;
 			}
+			sldBrushInner.Dispose();
 			g.Dispose();
 			
 			return bmp;
