@@ -57,6 +57,18 @@ namespace quaveria.Tests
         }
 
         [Fact]
+        public void FontSizesAreWrittenWithAPointWhateverTheLocale()
+        {
+            System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Contains("font-size: 10.5pt;", new FontInfo("Arial", 10.5f, false, false, false, Color.Black).GetStyleString());
+            }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
+        }
+
+        [Fact]
         public void TemplateDialogOpensOnAFreshProfileAndOkWritesBack()
         {
             Profile profile = new Profile();

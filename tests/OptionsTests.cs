@@ -91,6 +91,7 @@ namespace quaveria.Tests
             string file = Path.Combine(Source, "saved.mtp");
             Globals.CurrentProfile.FileNameType.RenamingType = RenamingType.Numeric;
             Globals.CurrentProfile.TargetSize = new Size(320, 200);
+            EnableEffect(Globals.CurrentProfile, "Border Drawing Plugin");
             Assert.True(Functions.SaveGlobalProfile(file));
             Globals.CurrentProfile = new Profile();
 
@@ -98,12 +99,39 @@ namespace quaveria.Tests
             Assert.Equal(RenamingType.Numeric, Globals.CurrentProfile.FileNameType.RenamingType);
             Assert.Equal(new Size(320, 200), Globals.CurrentProfile.TargetSize);
             Assert.Equal("saved", Globals.CurrentProfileName);
+            Assert.Equal("2", ((EffectObject)Globals.CurrentProfile.EffectsChain[0]).Parameters[12].ToString());
+
+            // A profile file holds a profile's own types only; any other type refuses the file.
+            Profile odd = new Profile();
+            odd.EffectsChain.Add(new System.Text.StringBuilder("not a profile value"));
+            using (FileStream stream = File.Create(file))
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, odd);
+            bool oddRead = true;
+            Assert.Equal(1, DismissingMessageBoxes(delegate { oddRead = Functions.ReadGlobalProfile(file); }));
+            Assert.False(oddRead);
 
             File.WriteAllText(file, "not a profile");
             bool read = true;
             Assert.Equal(1, DismissingMessageBoxes(delegate { read = Functions.ReadGlobalProfile(file); }));
             Assert.False(read);
             Assert.Equal(new Size(320, 200), Globals.CurrentProfile.TargetSize);
+        }
+
+        [Fact]
+        public void EffectsDialogSelectsAPluginThatOffersNoConfigPanel()
+        {
+            using (frmEffects effects = new frmEffects(Globals.CurrentProfile))
+            {
+                effects.Show();
+                Call(effects, "frmEffects_Activated", effects, EventArgs.Empty);
+                TreeView tree = Find<TreeView>(effects, "tv");
+                // The second node now stands for a plug-in whose Engine gives no panel.
+                EffectObject panelFree = (EffectObject)tree.Nodes[1].Tag;
+                panelFree.EffectAssembly = @"..\quaveria.Tests.dll";
+                panelFree.EffectClassName = typeof(PanelFreePlugin).FullName;
+                tree.SelectedNode = tree.Nodes[1];
+                Assert.False(Find<CheckBox>(effects, "chkEnabled").Visible);
+            }
         }
 
         [Fact]
@@ -120,6 +148,24 @@ namespace quaveria.Tests
             Assert.Equal(RendererResultCode.Success, result.ResultCode);
             Assert.Single(Globals.Renderer.LastRenderData);
             Assert.Single(Directory.GetFiles(Destination));
+
+            // A preview file that is no image is released and deleted all the same.
+            string broken = Path.Combine(Destination, "broken_thumb.jpg");
+            File.WriteAllText(broken, "not an image");
+            Assert.Equal(1, DismissingMessageBoxes(delegate { new frmPreview(new FileInfo(broken)); }));
+            Assert.False(File.Exists(broken));
         }
+    }
+
+    /// <summary>A plug-in that offers no config control.</summary>
+    public class PanelFreePlugin : md2Plugin_Interface.ITNPlugin
+    {
+        public string[] GetVersion() { return new[] { "1", "1", "Panel-free Plugin" }; }
+        public Bitmap Render(Bitmap source, md2Plugin_Interface.PluginArgs args) { return source; }
+        public UserControl GetConfigControl() { return null; }
+        public ArrayList GetParameters() { return new ArrayList(); }
+        public void SetParameters(ArrayList pars) { }
+        public void SetParameter(object obj, int index) { }
+        public void UpdateParametersFromGUI() { }
     }
 }

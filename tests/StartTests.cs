@@ -69,21 +69,66 @@ namespace quaveria.Tests
         }
 
         [Fact]
+        public void ATipOnAFormWithoutAParentShows()
+        {
+            using (Form form = new Form())
+            using (quaveria.Dranefen.BalloonTip.BalloonToolTip tip = new quaveria.Dranefen.BalloonTip.BalloonToolTip())
+            {
+                tip.SetToolTip(form, "Drop images here");
+                // A failure while the handle is made goes to Application.ThreadException.
+                Exception error = null;
+                System.Threading.ThreadExceptionEventHandler onError = delegate (object sender, System.Threading.ThreadExceptionEventArgs e) { error = e.Exception; };
+                Application.ThreadException += onError;
+                try { form.Show(); }
+                finally { Application.ThreadException -= onError; }
+                Assert.Null(error);
+                Assert.Equal("Drop images here", tip.GetToolTip(form));
+            }
+        }
+
+        [Fact]
         public void AutostartPassesTheTrialDialogRunsTheForcedModeOnTheRememberedFoldersAndExits()
+        {
+            Autostart("thumbnails", Globals.ProcessType.WebGallery, delegate (string destination)
+            {
+                Assert.Equal(Globals.ProcessType.Thumbnails, Globals.CurrentProcessType);
+                Assert.Equal(new[] { "img0_thumb.jpg", "img1_thumb.jpg" }, Directory.GetFiles(destination).Select(Path.GetFileName).OrderBy(n => n));
+            });
+        }
+
+        [Fact]
+        public void AutostartGalleryWritesTheGalleryAndExits()
+        {
+            Autostart("gallery", Globals.ProcessType.Thumbnails, delegate (string destination)
+            {
+                Assert.Equal(Globals.ProcessType.WebGallery, Globals.CurrentProcessType);
+                Assert.True(File.Exists(Path.Combine(destination, "index.html")));
+                Assert.True(File.Exists(Path.Combine(destination, "img1jpg.html")));
+            });
+        }
+
+        /// <summary>
+        /// Starts the program with autostart and mode on two remembered folders, checks that the run
+        /// ends on the window's thread and exits by itself, then hands the destination to check.
+        /// </summary>
+        private static void Autostart(string mode, Globals.ProcessType remembered, Action<string> check)
         {
             string source = ThumbnailTests.TempFolder(), destination = ThumbnailTests.TempFolder();
             ThumbnailTests.MakeImages(source, 2, 200, 150);
             Functions.SetDefaultPaths(new[] { source, destination });
-            Functions.SetProcessType(Globals.ProcessType.WebGallery);
+            Functions.SetProcessType(remembered);
             Globals.CurrentProfile = new Profile();
             Globals.CurrentProfile.TargetSize = new System.Drawing.Size(150, 113);
+            Globals.CurrentProfile.GallerySize = new System.Drawing.Size(640, 480);
             Globals.CurrentProfile.OpenDestinationFolder = false;
-            ThumbMain.argsv = new[] { "autostart", "thumbnails" };
+            ThumbMain.argsv = new[] { "autostart", mode };
             ThumbMain.autostart = true;
             try
             {
                 frmMain main = null;
                 DateTime started = DateTime.Now;
+                int windowThread = System.Threading.Thread.CurrentThread.ManagedThreadId;
+                System.Collections.Generic.List<int> resetThreads = new System.Collections.Generic.List<int>();
                 // The trial dialog comes first; Continue unlocks after its countdown. A run that
                 // never exits is ended after half a minute.
                 int boxes = OptionsTests.DismissingMessageBoxes(delegate
@@ -99,13 +144,17 @@ namespace quaveria.Tests
                         };
                         trial.Start();
                         main = new frmMain();
+                        // The form's controls are only touched on its own thread, also when the
+                        // run ends.
+                        OptionsTests.Find<Button>(main, "cmdStart").TextChanged += delegate { resetThreads.Add(System.Threading.Thread.CurrentThread.ManagedThreadId); };
                         Application.Run(main);
                     }
                 });
                 Assert.Equal(0, boxes);
-                Assert.Equal(Globals.ProcessType.Thumbnails, Globals.CurrentProcessType);
-                Assert.Equal(new[] { "img0_thumb.jpg", "img1_thumb.jpg" }, Directory.GetFiles(destination).Select(Path.GetFileName).OrderBy(n => n));
+                check(destination);
                 Assert.True(DateTime.Now - started < TimeSpan.FromSeconds(30), "the run did not exit by itself");
+                Assert.NotEmpty(resetThreads);
+                Assert.All(resetThreads, thread => Assert.Equal(windowThread, thread));
             }
             finally
             {

@@ -110,5 +110,16 @@ namespace quaveria.Tests
             Assert.Equal(RendererResultCode.Cancel, result.ResultCode);
             Assert.Equal(3, count);
         }
+
+        [Fact]
+        public void RotationFileSkipsBlankLinesAndKeepsTheOthers()
+        {
+            File.WriteAllText(Path.Combine(Source, Globals.ROTATE_FILE), "img0.jpg\tleft\n\nimg1.jpg\tright\nimg0.jpg\tright\n");
+            System.Collections.Specialized.HybridDictionary rotations = Functions.ReadRotationFile(new DirectoryInfo(Source));
+
+            Assert.Equal(2, rotations.Count);
+            Assert.Equal(ExifRotate.ExifOrientation.Left, rotations["img0.jpg"]);
+            Assert.Equal(ExifRotate.ExifOrientation.Left, rotations["img1.jpg"]);
+        }
     }
 }

@@ -73,7 +73,8 @@ namespace quaveria.zenbeLia
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Equal objects share their class name.
+            return _EffectClassName == null ? 0 : _EffectClassName.GetHashCode();
         }
     }
 }

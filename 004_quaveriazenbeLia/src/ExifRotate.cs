@@ -59,14 +59,14 @@ namespace quaveria.zenbeLia
 					rotated = new Bitmap(bm.Height, bm.Width);
 					angle = 90;
 					xOffset = 0;
-					// For a 400x300 image, drawing at y -299 and then turning 90 degrees puts the
-					// image on x -1 to 299 of the 300x400 canvas.
-					yOffset = -bm.Height + 1;
+					// For a 400x300 image, drawing at y -300 and then turning 90 degrees puts the
+					// image on x 0 to 300 of the 300x400 canvas.
+					yOffset = -bm.Height;
 					break;
 				case ExifOrientation.Right:
 					rotated = new Bitmap(bm.Height, bm.Width);
 					angle = 270;
-					xOffset = -bm.Width + 1;
+					xOffset = -bm.Width;
 					yOffset = 0;
 					break;                
 				default:

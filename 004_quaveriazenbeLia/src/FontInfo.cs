@@ -41,7 +41,7 @@ namespace quaveria.zenbeLia
 
 			s.Append(" { ");
 			s.Append("font-size: ");
-			s.Append(PointSize);
+			s.Append(PointSize.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			s.Append("pt; ");
 
 			s.Append("font-family: ");

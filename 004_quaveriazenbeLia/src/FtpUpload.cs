@@ -83,6 +83,7 @@ namespace quaveria.zenbeLia
 					// finishes first; the count passed is the number of files fully uploaded.
 					if(Globals.Renderer.IsCancelled)
 					{
+						this._FtpClient.Close();
 						this.UploadComplete(new UploadResult(UploadResultCode.Cancel), i);
 						return;
 					}
@@ -109,7 +110,8 @@ namespace quaveria.zenbeLia
 			catch(Exception ex)
 			{
 				// Any failure, including login or directory change, ends here with the count of
-				// files sent before it; the client is not closed on this path.
+				// files sent before it; the client is closed first.
+				this._FtpClient.Close();
 				this.UploadComplete(new UploadResult(UploadResultCode.Exception, ex), i);
 
 				return;

@@ -186,7 +186,7 @@ namespace quaveria.zenbeLia
 			FileStream pro = null;
 			try 
 			{
-				pro = File.OpenWrite(filename);
+				pro = File.Create(filename);
 
 				BinaryFormatter b = new BinaryFormatter();
 				b.Serialize(pro,Globals.CurrentProfile);
@@ -246,6 +246,7 @@ namespace quaveria.zenbeLia
 				pro = File.OpenRead(filename);
 
 				BinaryFormatter b = new BinaryFormatter();
+				b.Binder = new ProfileBinder();
 				Profile p = (Profile)b.Deserialize(pro);
 
 				Globals.CurrentProfile = p;
@@ -263,6 +264,28 @@ namespace quaveria.zenbeLia
 			}
 
 			return true;
+		}
+
+		/// <summary>
+		/// Lets a profile file build only the types a profile is made of: this program's own and
+		/// the framework values they hold. Any other type refuses the file.
+		/// </summary>
+		private class ProfileBinder : System.Runtime.Serialization.SerializationBinder
+		{
+			private static readonly Type[] ProfileValueTypes = {typeof(ArrayList), typeof(Size), typeof(Color), typeof(Guid), typeof(InterpolationMode)};
+
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				if (new System.Reflection.AssemblyName(assemblyName).Name == typeof(Profile).Assembly.GetName().Name)
+				{
+					return typeof(Profile).Assembly.GetType(typeName, true);
+				}
+				foreach (Type t in ProfileValueTypes)
+				{
+					if (t.FullName == typeName) {return t;}
+				}
+				throw new System.Runtime.Serialization.SerializationException("A profile can not hold " + typeName);
+			}
 		}
 
 		internal static bool FolderExists(string folderPath)
@@ -304,7 +327,7 @@ namespace quaveria.zenbeLia
 		{
 			bool shortened=false;
 
-			if (length>host.Length)
+			if (length>=host.Length)
 			{
 				length=host.Length;
 			}
@@ -411,6 +434,8 @@ namespace quaveria.zenbeLia
 				while ((line = sr.ReadLine())!=null)
 				{
 					string[] fileRot = line.Split('\t');
+					// A blank line or one without a tab names no rotation
+					if (fileRot.Length < 2) {continue;}
 					ExifRotate.ExifOrientation rotation;
 					if (fileRot[1].ToLower().Trim()=="left")
 					{rotation=ExifRotate.ExifOrientation.Right;}
@@ -419,7 +444,8 @@ namespace quaveria.zenbeLia
 					else 
 					{rotation=ExifRotate.ExifOrientation.Straight;}
 					
-					files.Add(fileRot[0].ToLower().Trim(),rotation);
+					// A file named twice takes its last line
+					files[fileRot[0].ToLower().Trim()]=rotation;
 				}
 
 				return files;
@@ -538,17 +564,19 @@ namespace quaveria.zenbeLia
 		#region Thread Safe Stuff
 
 		protected static object _Working=false;
+		// Set replaces the boxed _Working, so both sides lock this one object instead
+		private static readonly object _WorkingLock=new object();
 		public static bool Working
 		{
 			get 
 			{
 				bool result;
-				lock (_Working) {result=(bool)_Working;}
+				lock (_WorkingLock) {result=(bool)_Working;}
 				return result;
 			}
 			set 
 				 
-			{ lock (_Working) {_Working=value;}}
+			{ lock (_WorkingLock) {_Working=value;}}
 		}
 
 		#endregion

@@ -171,8 +171,10 @@ namespace quaveria.zenbeLia
 			}
 			catch(Exception ex)
 			{
-				// With IgnoreErrors set, the exception is dropped and control falls through to the
-				// success report, so pages after the failing one are not written.
+				// Logged as the renderer logs a file's error. With IgnoreErrors set, control falls
+				// through to the success report, whose summary shows the log, and pages after the
+				// failing one are not written.
+				Globals.Renderer.AddGetError(ex.Message, true);
 				if(!Globals.CurrentProfile.IgnoreErrors)
 				{
 					// Reports the page index reached; for a failure during the image-page pass

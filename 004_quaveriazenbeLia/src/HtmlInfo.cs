@@ -246,8 +246,8 @@ namespace quaveria.zenbeLia
 		/// <param name="pageNumber"></param>
 		public int NumberThumbsPerPage(int pageNumber)
 		{
-			// A negative page number, or one greater than NumberOfPages, yields 0.
-			if (pageNumber > _NumberOfPages || pageNumber < 0)
+			// A negative page number, or one at or past NumberOfPages, yields 0.
+			if (pageNumber >= _NumberOfPages || pageNumber < 0)
 			{
 				return 0;
 			}

@@ -78,15 +78,15 @@ namespace quaveria.zenbeLia
 			/// </summary>
 			public override bool Equals(object obj)
 			{
-				ImageComboBoxItem item2 = (ImageComboBoxItem)obj;
-				return (item2.FileExtention == this.FileExtention && item2.Format == this.Format);
+				ImageComboBoxItem item2 = obj as ImageComboBoxItem;
+				return (item2 != null && item2.FileExtention == this.FileExtention && item2.Format == this.Format);
 			}
 
 
 
 			public override int GetHashCode()
 			{
-				return base.GetHashCode (); 
+				return this.FileExtention.GetHashCode() ^ this.Format.GetHashCode(); 
 			}
 			public string FileExtention
 			{

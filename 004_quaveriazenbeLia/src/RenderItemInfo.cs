@@ -102,7 +102,7 @@ namespace quaveria.zenbeLia
         #region Equality methods
 
         /// <summary>
-        /// Equality compares only the source FileInfo values, and the exact type must match, so
+        /// Equality compares only the source files' full paths, and the exact type must match, so
         /// subclasses never compare equal.
         /// </summary>
         public override bool Equals(object obj)
@@ -113,7 +113,7 @@ namespace quaveria.zenbeLia
                 {
                     RenderItemInfo ri2 = (RenderItemInfo)obj;
 
-                    return this._SourceFileInfo.Equals(ri2._SourceFileInfo);
+                    return this._SourceFileInfo.FullName == ri2._SourceFileInfo.FullName;
                 }
             }
 
@@ -121,12 +121,11 @@ namespace quaveria.zenbeLia
         }
 
         /// <summary>
-        /// Uses the reference hash while Equals compares files, so equal items can hash differently
-        /// in hashed collections.
+        /// Hashes the source file's full path, which Equals compares.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this._SourceFileInfo.FullName.GetHashCode();
         }
 
         #endregion

@@ -580,10 +580,10 @@ namespace quaveria.zenbeLia
                         int logoWidth = logoTargetSize;
                         int logoHeight = (int)(logoTargetSize * ((float)this._Unlicensed.Height / (float)this._Unlicensed.Width));
 
-                        // The upper bound is exclusive, so the logo always lies fully inside the
-                        // thumbnail.
+                        // The upper bound is exclusive, so the logo lies fully inside the thumbnail
+                        // unless it is taller than the thumbnail; then it starts at the top.
                         int x = rand.Next(0, thumb.Width - logoWidth);
-                        int y = rand.Next(0, thumb.Height - logoHeight);
+                        int y = rand.Next(0, Math.Max(0, thumb.Height - logoHeight));
 
                         Rectangle rectLogo = new Rectangle(x, y, logoWidth, logoHeight);
 
@@ -593,6 +593,7 @@ namespace quaveria.zenbeLia
 
                 // render operations complete
                 graphic.Dispose();
+                attr.Dispose();
 
                 // apply the effects unless this is a gallery image and plugins are not applied to gallery images
                 if (!galleryImage || Globals.CurrentProfile.ApplyPluginsToGalleryImages)
@@ -620,9 +621,9 @@ namespace quaveria.zenbeLia
 			}
 			catch(ExternalException)
 			{
-				// from Bitmap constructor, will throw if the file is obviously not the correct type
-				// eg, rtf with .jpg extension
-				// do nothing, handle in calling routine
+				// A GDI+ failure to draw or save this file goes to Render, which logs it; a draw
+				// aborted by Cancel ends here and Render reports the cancel
+				if(!this._Cancel) throw;
 			}
 			catch(Exception ex)
 			{

@@ -68,23 +68,21 @@ namespace quaveria.zenbeLia
             }
 
             /// <summary>
-            /// Compares by interpolation mode only; a non-item argument throws on the cast, and
-            /// null throws on the dereference.
+            /// Compares by interpolation mode only; null or a non-item is never equal.
             /// </summary>
             public override bool Equals(object obj)
             {
-                ResizeComboBoxItem item = (ResizeComboBoxItem)obj;
+                ResizeComboBoxItem item = obj as ResizeComboBoxItem;
 
-                return (item.Mode == this.Mode);
+                return (item != null && item.Mode == this.Mode);
             }
 
             /// <summary>
-            /// Uses the reference hash while Equals compares modes, so equal items can hash
-            /// differently.
+            /// Hashes the interpolation mode, which Equals compares.
             /// </summary>
             public override int GetHashCode()
             {
-                return base.GetHashCode();
+                return this._Mode.GetHashCode();
             }
 
             public InterpolationMode Mode

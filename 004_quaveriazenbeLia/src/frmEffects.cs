@@ -667,7 +667,7 @@ namespace quaveria.zenbeLia
                 // We got the plugin, get its GUI config obj and place it on the panel
                 _CurrentConfig          = _CurrentPlugin.GetConfigControl();
                 pnlConfig.Controls.Add(_CurrentConfig);
-                _CurrentConfig.Show();
+                if (_CurrentConfig != null) _CurrentConfig.Show();
 
                 // Set the enable flag based on the Effects object and check config to see if we should show
                 // the enable and apply buttons

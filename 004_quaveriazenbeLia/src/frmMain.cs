@@ -867,12 +867,18 @@ namespace quaveria.zenbeLia
 
         #region Process Setting
         /// <summary>
-        /// Runs on the render thread, since the handler is raised from Globals.Renderer.Render
-        /// started below. Success and Unregistered share one path. A ResultCode not listed here
-        /// leaves the form busy, because nothing calls ResetForm.
+        /// Raised on the render thread, since the handler is raised from Globals.Renderer.Render
+        /// started above, and handed on to the form's thread. Success and Unregistered share one
+        /// path. A ResultCode not listed here leaves the form busy, because nothing calls ResetForm.
         /// </summary>
         private void Renderer_OnRenderComplete(RendererResult success, int number)
 		{
+			if(this.InvokeRequired)
+			{
+				this.BeginInvoke(new Renderer.RenderCompletedHandler(Renderer_OnRenderComplete), new object[] {success, number});
+				return;
+			}
+
 		    // Clears the flag left by ShowSuccessSummary on the last run, so the log dialog can
 		    // open again this run.
 		    ErrorDialogBeenShown = false;
@@ -903,11 +909,17 @@ namespace quaveria.zenbeLia
 		}
 		
 		/// <summary>
-		/// Runs on the render thread. The preview form is created through BeginInvoke on createForm
-		/// so that it belongs to the UI thread.
+		/// Raised on the render thread and handed on to the form's thread. The preview form is
+		/// created through BeginInvoke on createForm.
 		/// </summary>
 		private void PreviewRenderer_OnRenderComplete(RendererResult success, int number)
 		{
+			if(this.InvokeRequired)
+			{
+				this.BeginInvoke(new Renderer.RenderCompletedHandler(PreviewRenderer_OnRenderComplete), new object[] {success, number});
+				return;
+			}
+
 			if(success.ResultCode == RendererResultCode.Exception)
 			{
 				Functions.ErrorBox("The preview image could not be generated.", success.RendererException.Message);
@@ -1073,6 +1085,7 @@ namespace quaveria.zenbeLia
 			ldfrm.Icon = (Icon)this.Icon.Clone();
 			ldfrm.BackgroundImage = (Image)this.BackgroundImage.Clone();
 			ldfrm.ShowDialog(this);
+			ldfrm.Dispose();
 			Cursor.Current = Cursors.Default;
 		}
 
@@ -1244,6 +1257,7 @@ namespace quaveria.zenbeLia
 			Cursor.Current = Cursors.WaitCursor;
 			frmAbout frm = new frmAbout();
 			frm.ShowDialog(this);
+			frm.Dispose();
 			Cursor.Current = Cursors.Default;
 		}
 
@@ -1308,6 +1322,7 @@ namespace quaveria.zenbeLia
 			frmEXIFViewer exif = new frmEXIFViewer(this.txtSource.Text.Trim());
 			exif.Icon = (Icon)this.Icon.Clone();
 			exif.ShowDialog(this);
+			exif.Dispose();
 		}
 
 		private void cmdDestView_Click(object sender, System.EventArgs e)
@@ -1333,6 +1348,7 @@ namespace quaveria.zenbeLia
 			frmEXIFViewer exif = new frmEXIFViewer(this.txtDestination.Text.Trim());
 			exif.Icon = (Icon)this.Icon.Clone();
 			exif.ShowDialog(this);
+			exif.Dispose();
 		}
 
 		#region FTP and HTML methods
@@ -1344,6 +1360,13 @@ namespace quaveria.zenbeLia
 		
 		private void htmlRenderer_OnRenderComplete(HtmlResult success, int number)
 		{
+			// Raised on the HTML thread; the rest runs on the form's thread
+			if(this.InvokeRequired)
+			{
+				this.BeginInvoke(new HtmlGenerator.HtmlCompletedHandler(htmlRenderer_OnRenderComplete), new object[] {success, number});
+				return;
+			}
+
 			string plural = null;
 			string noun = null;
 			
@@ -1398,6 +1421,13 @@ namespace quaveria.zenbeLia
 
 		private void ftpUpload_UploadComplete(UploadResult success, int number)
 		{
+			// Raised on the upload thread; the rest runs on the form's thread
+			if(this.InvokeRequired)
+			{
+				this.BeginInvoke(new FtpUpload.FtpCompletedHandler(ftpUpload_UploadComplete), new object[] {success, number});
+				return;
+			}
+
 			string plural = null;
 			string noun = null;
 

@@ -431,8 +431,10 @@ namespace quaveria.zenbeLia
             this.SizeLabel.Text = "Size: " + string.Format("{0:##,###}", ms.Length) + " bytes";
             this.PreviewPictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
             // The memory stream is left open on purpose. GDI+ needs the source stream for as long
-            // as an image loaded from it is in use.
+            // as an image loaded from it is in use. The last preview goes, but not _Bitmap.
+            Image old = this.PreviewPictureBox.Image;
             this.PreviewPictureBox.Image = Image.FromStream(ms);
+            if (old != null && old != this._Bitmap) old.Dispose();
         }
         private void UpdateRenameButtons()
         {
@@ -597,6 +599,7 @@ namespace quaveria.zenbeLia
             {
                 return;
             }
+            FtpClient client = null;
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
@@ -609,7 +612,7 @@ namespace quaveria.zenbeLia
           
                 // The client is built from the text boxes directly, so the test uses exactly what
                 // is typed, even before OK.
-                FtpClient client = new FtpClient(txtFtpServer.Text, txtFtpUsername.Text, txtFtpPass1.Text, 10, int.Parse(txtFtpPort.Text));
+                client = new FtpClient(txtFtpServer.Text, txtFtpUsername.Text, txtFtpPass1.Text, 10, int.Parse(txtFtpPort.Text));
                 lblFtp.Text = "Logging in to FTP server...";
                 lblFtp.Refresh();
                 client.Login();
@@ -627,6 +630,7 @@ namespace quaveria.zenbeLia
                     sw.Close();
                 }
                 client.Upload(path);
+                File.Delete(path);
                 lblFtp.Text = "Deleting test file from server...";
                 lblFtp.Refresh();
                 // Only the file name is passed, because the upload put it in the remote directory
@@ -640,6 +644,7 @@ namespace quaveria.zenbeLia
             }
             catch (Exception ex)
             {
+                if (client != null) client.Close();
                 lblFtp.Text = string.Empty;
                 lblFtp.Refresh();
                 // When the FTP layer wraps an error, its message is used as the title and the
@@ -746,9 +751,8 @@ namespace quaveria.zenbeLia
             if (DialogResult.OK == this.saveProfileDialog.ShowDialog(this))
             {
                 // SaveGlobalProfile gets only a path, so the current edits are first committed to
-                // Globals.CurrentProfile.
-                SaveOptionsGlobally();
-                if (Functions.SaveGlobalProfile(this.saveProfileDialog.FileName))
+                // Globals.CurrentProfile; when that is refused, nothing is written.
+                if (SaveOptionsGlobally() && Functions.SaveGlobalProfile(this.saveProfileDialog.FileName))
                 {
                     // The current profile name becomes the chosen file name without its extension.
                     // For example, "C:\x\Beach.mtp" gives "Beach".
@@ -799,8 +803,7 @@ namespace quaveria.zenbeLia
                 target.Append(@"\");
                 target.Append("default");
                 target.Append(".mtp");
-                SaveOptionsGlobally();
-                if (Functions.SaveGlobalProfile(target.ToString()))
+                if (SaveOptionsGlobally() && Functions.SaveGlobalProfile(target.ToString()))
                 {
                     Globals.CurrentProfileName = Path.GetFileNameWithoutExtension(target.ToString());
                     PopulateProfilesTab();

@@ -51,6 +51,8 @@ namespace quaveria.zenbeLia
 			catch (Exception ex)
 			{
 				Functions.ErrorBox("Error loading preview image from disk", ex.Message);
+				// Closed never comes for a window not yet shown, so its release runs here
+				this.frmPreview_Closed(this, EventArgs.Empty);
 				this.Close();
 			}
 			finally
@@ -70,6 +72,10 @@ namespace quaveria.zenbeLia
 				if (components != null) 
 				{
 					components.Dispose();
+				}
+				if (this.BackgroundImage != null)
+				{
+					this.BackgroundImage.Dispose();
 				}
 			}
 			base.Dispose( disposing );

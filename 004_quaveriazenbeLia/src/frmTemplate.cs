@@ -1158,10 +1158,12 @@ namespace quaveria.zenbeLia
 				BackgroundImageDialog.FileName = bkgrdImage;
 				try
 				{
-					System.IO.FileStream stream = new System.IO.FileStream(bkgrdImage, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-					Image bkgrdPic = Image.FromStream(stream);
-					picBackground.Image = bkgrdPic;
-					stream.Close();
+					// The picture gets a copy, since an image read from a stream needs it open
+					using (System.IO.FileStream stream = new System.IO.FileStream(bkgrdImage, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+					using (Image bkgrdPic = Image.FromStream(stream))
+					{
+						picBackground.Image = new Bitmap(bkgrdPic);
+					}
 				}
 				catch 
 				{
@@ -1268,10 +1270,12 @@ namespace quaveria.zenbeLia
 				{
 					Cursor.Current = Cursors.WaitCursor;
 					System.IO.FileInfo info = new System.IO.FileInfo(BackgroundImageDialog.FileName);
-					System.IO.FileStream stream = new System.IO.FileStream(BackgroundImageDialog.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-					Image bkgrdPic = Image.FromStream(stream);
-					picBackground.Image = bkgrdPic;
-					stream.Close();
+					// The picture gets a copy, since an image read from a stream needs it open
+					using (System.IO.FileStream stream = new System.IO.FileStream(BackgroundImageDialog.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+					using (Image bkgrdPic = Image.FromStream(stream))
+					{
+						picBackground.Image = new Bitmap(bkgrdPic);
+					}
 					// If the file is in the templates directory, dispose of the path information,
 					// otherwise, keep the full pathname of the background image
 					if (info.DirectoryName == HtmlGenerator.TEMPLATE_DIRECTORY)

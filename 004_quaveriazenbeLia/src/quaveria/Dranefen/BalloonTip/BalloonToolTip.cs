@@ -535,9 +535,10 @@ namespace quaveria.Dranefen.BalloonTip
         {
             if (!m_window.IsHandleCreated)
             {
-                // The window is owned by the parent of the first control registered, and that
-                // owner stays for every later tool.
-                m_window.CreateHandle(control.Parent);
+                // The window is owned by the parent of the first control registered, or by that
+                // control itself when it has none (a form), and that owner stays for every later
+                // tool.
+                m_window.CreateHandle(control.Parent != null ? control.Parent : control);
                 // Applies the stored Active value, since the Active setter sends nothing while no
                 // window exists.
                 BalloonNativeMethods.SendMessage(
