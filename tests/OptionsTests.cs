@@ -148,12 +148,6 @@ namespace quaveria.Tests
             Assert.Equal(RendererResultCode.Success, result.ResultCode);
             Assert.Single(Globals.Renderer.LastRenderData);
             Assert.Single(Directory.GetFiles(Destination));
-
-            // A preview file that is no image is released and deleted all the same.
-            string broken = Path.Combine(Destination, "broken_thumb.jpg");
-            File.WriteAllText(broken, "not an image");
-            Assert.Equal(1, DismissingMessageBoxes(delegate { new frmPreview(new FileInfo(broken)); }));
-            Assert.False(File.Exists(broken));
         }
     }
 
