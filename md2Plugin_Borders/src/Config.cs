@@ -21,15 +21,15 @@ namespace md2Plugin_Borders
         private System.Windows.Forms.TrackBar tbAlphaShadow;
         private System.Windows.Forms.Button cmdShadowColour;
         private System.Windows.Forms.Button cmdBorderColour;
-        private System.Windows.Forms.ColorDialog colorDialog;
+        private System.Windows.Forms.ColorDialog colorDialogBorder;
         private System.Windows.Forms.ColorDialog colorDialogShadow;
         private System.Windows.Forms.TrackBar tbAlphaBack;
         private System.Windows.Forms.Button cmdBackgroundColour;
         private System.Windows.Forms.ColorDialog colorDialogBackground;
         private System.Windows.Forms.GroupBox groupBox1;
-        private System.Windows.Forms.Label label3;
-        private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label lblBorderSize;
+        private System.Windows.Forms.Label lblOffset;
+        private System.Windows.Forms.Label lblBlur;
         private System.Windows.Forms.PictureBox picBox;
         private System.Windows.Forms.PictureBox picPreview;
         private System.Windows.Forms.NumericUpDown udBorderSize;
@@ -83,9 +83,9 @@ namespace md2Plugin_Borders
             this.udBlur = new System.Windows.Forms.NumericUpDown();
             this.udOffset = new System.Windows.Forms.NumericUpDown();
             this.udBorderSize = new System.Windows.Forms.NumericUpDown();
-            this.label3 = new System.Windows.Forms.Label();
-            this.label2 = new System.Windows.Forms.Label();
-            this.label1 = new System.Windows.Forms.Label();
+            this.lblBorderSize = new System.Windows.Forms.Label();
+            this.lblOffset = new System.Windows.Forms.Label();
+            this.lblBlur = new System.Windows.Forms.Label();
             this.tbAlphaBack = new System.Windows.Forms.TrackBar();
             this.cmdBackgroundColour = new System.Windows.Forms.Button();
             this.chkAuto = new System.Windows.Forms.CheckBox();
@@ -94,7 +94,7 @@ namespace md2Plugin_Borders
             this.tbAlphaBorder = new System.Windows.Forms.TrackBar();
             this.cmdShadowColour = new System.Windows.Forms.Button();
             this.cmdBorderColour = new System.Windows.Forms.Button();
-            this.colorDialog = new System.Windows.Forms.ColorDialog();
+            this.colorDialogBorder = new System.Windows.Forms.ColorDialog();
             this.colorDialogShadow = new System.Windows.Forms.ColorDialog();
             this.ErrProvider = new System.Windows.Forms.ErrorProvider();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
@@ -159,9 +159,9 @@ namespace md2Plugin_Borders
             this.groupBox1.Controls.Add(this.udBlur);
             this.groupBox1.Controls.Add(this.udOffset);
             this.groupBox1.Controls.Add(this.udBorderSize);
-            this.groupBox1.Controls.Add(this.label3);
-            this.groupBox1.Controls.Add(this.label2);
-            this.groupBox1.Controls.Add(this.label1);
+            this.groupBox1.Controls.Add(this.lblBorderSize);
+            this.groupBox1.Controls.Add(this.lblOffset);
+            this.groupBox1.Controls.Add(this.lblBlur);
             this.groupBox1.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.groupBox1.Location = new System.Drawing.Point(64, 216);
             this.groupBox1.Name = "groupBox1";
@@ -222,32 +222,32 @@ namespace md2Plugin_Borders
             this.udBorderSize.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.toolTip1.SetToolTip(this.udBorderSize, "Border size in pixels");
             // 
-            // label3
+            // lblBorderSize
             // 
-            this.label3.Location = new System.Drawing.Point(48, 32);
-            this.label3.Name = "lblBorderSize";
-            this.label3.Size = new System.Drawing.Size(72, 18);
-            this.label3.TabIndex = 33;
-            this.label3.Text = "Border Size:";
-            this.label3.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.lblBorderSize.Location = new System.Drawing.Point(48, 32);
+            this.lblBorderSize.Name = "lblBorderSize";
+            this.lblBorderSize.Size = new System.Drawing.Size(72, 18);
+            this.lblBorderSize.TabIndex = 33;
+            this.lblBorderSize.Text = "Border Size:";
+            this.lblBorderSize.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
-            // label2
+            // lblOffset
             // 
-            this.label2.Location = new System.Drawing.Point(32, 56);
-            this.label2.Name = "lblOffSet";
-            this.label2.Size = new System.Drawing.Size(88, 18);
-            this.label2.TabIndex = 31;
-            this.label2.Text = "Shadow Offset:";
-            this.label2.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.lblOffset.Location = new System.Drawing.Point(32, 56);
+            this.lblOffset.Name = "lblOffset";
+            this.lblOffset.Size = new System.Drawing.Size(88, 18);
+            this.lblOffset.TabIndex = 31;
+            this.lblOffset.Text = "Shadow Offset:";
+            this.lblOffset.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
-            // label1
+            // lblBlur
             // 
-            this.label1.Location = new System.Drawing.Point(88, 80);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(32, 18);
-            this.label1.TabIndex = 29;
-            this.label1.Text = "Blur:";
-            this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.lblBlur.Location = new System.Drawing.Point(88, 80);
+            this.lblBlur.Name = "lblBlur";
+            this.lblBlur.Size = new System.Drawing.Size(32, 18);
+            this.lblBlur.TabIndex = 29;
+            this.lblBlur.Text = "Blur:";
+            this.lblBlur.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // tbAlphaBack
             // 
@@ -348,13 +348,13 @@ namespace md2Plugin_Borders
             this.cmdBorderColour.TabIndex = 0;
             this.cmdBorderColour.Text = "&Border Colour";
             this.toolTip1.SetToolTip(this.cmdBorderColour, "Set border colour");
-            this.cmdBorderColour.Click += new System.EventHandler(delegate(object sender, System.EventArgs e) { this.colorDialog.ShowDialog(); });
+            this.cmdBorderColour.Click += new System.EventHandler(delegate(object sender, System.EventArgs e) { this.colorDialogBorder.ShowDialog(); });
             // 
-            // colorDialog
+            // colorDialogBorder
             // 
-            this.colorDialog.AnyColor = true;
-            this.colorDialog.Color = System.Drawing.Color.WhiteSmoke;
-            this.colorDialog.FullOpen = true;
+            this.colorDialogBorder.AnyColor = true;
+            this.colorDialogBorder.Color = System.Drawing.Color.WhiteSmoke;
+            this.colorDialogBorder.FullOpen = true;
             // 
             // colorDialogShadow
             // 
@@ -411,7 +411,7 @@ namespace md2Plugin_Borders
 
                 this.colorDialogShadow.Color = shadowColor;
                 this.colorDialogBackground.Color = backColor;
-                this.colorDialog.Color = borderColor;
+                this.colorDialogBorder.Color = borderColor;
 
                 this.tbAlphaShadow.Value = shadowColor.A;
                 this.tbAlphaBack.Value = backColor.A;
@@ -446,26 +446,26 @@ namespace md2Plugin_Borders
             // 4-7 shadow ARGB, 8-11 background ARGB, 12 border size, 13 offset, 14 blur. Alpha
             // comes from the track bars and RGB from the dialogs, so a dialog's own alpha is
             // ignored.
-            this._tnEngine.SetParameter((object)this.tbAlphaBorder.Value, 0);
-            this._tnEngine.SetParameter((object)this.colorDialog.Color.R, 1);
-            this._tnEngine.SetParameter((object)this.colorDialog.Color.G, 2);
-            this._tnEngine.SetParameter((object)this.colorDialog.Color.B, 3);
+            this._tnEngine.SetParameter(this.tbAlphaBorder.Value, 0);
+            this._tnEngine.SetParameter(this.colorDialogBorder.Color.R, 1);
+            this._tnEngine.SetParameter(this.colorDialogBorder.Color.G, 2);
+            this._tnEngine.SetParameter(this.colorDialogBorder.Color.B, 3);
 
-            this._tnEngine.SetParameter((object)this.tbAlphaShadow.Value, 4);
-            this._tnEngine.SetParameter((object)this.colorDialogShadow.Color.R, 5);
-            this._tnEngine.SetParameter((object)this.colorDialogShadow.Color.G, 6);
-            this._tnEngine.SetParameter((object)this.colorDialogShadow.Color.B, 7);
+            this._tnEngine.SetParameter(this.tbAlphaShadow.Value, 4);
+            this._tnEngine.SetParameter(this.colorDialogShadow.Color.R, 5);
+            this._tnEngine.SetParameter(this.colorDialogShadow.Color.G, 6);
+            this._tnEngine.SetParameter(this.colorDialogShadow.Color.B, 7);
 
-            this._tnEngine.SetParameter((object)this.tbAlphaBack.Value, 8);
-            this._tnEngine.SetParameter((object)this.colorDialogBackground.Color.R, 9);
-            this._tnEngine.SetParameter((object)this.colorDialogBackground.Color.G, 10);
-            this._tnEngine.SetParameter((object)this.colorDialogBackground.Color.B, 11);
+            this._tnEngine.SetParameter(this.tbAlphaBack.Value, 8);
+            this._tnEngine.SetParameter(this.colorDialogBackground.Color.R, 9);
+            this._tnEngine.SetParameter(this.colorDialogBackground.Color.G, 10);
+            this._tnEngine.SetParameter(this.colorDialogBackground.Color.B, 11);
 
             // NumericUpDown values are decimals; they are cast to int because Engine.Render
             // re-parses each entry with int.Parse on ToString().
-            this._tnEngine.SetParameter((object)(int)this.udBorderSize.Value, 12);
-            this._tnEngine.SetParameter((object)(int)this.udOffset.Value, 13);
-            this._tnEngine.SetParameter((object)(int)this.udBlur.Value, 14);
+            this._tnEngine.SetParameter((int)this.udBorderSize.Value, 12);
+            this._tnEngine.SetParameter((int)this.udOffset.Value, 13);
+            this._tnEngine.SetParameter((int)this.udBlur.Value, 14);
         }
 
         // This method renders the preview picture with border and drop shadow effects

@@ -107,29 +107,26 @@ namespace md2Plugin_Borders
         // Main method, that renders image with border and drop shadow effect
         public System.Drawing.Bitmap Render(System.Drawing.Bitmap source, PluginArgs pargs)
         {
-            {
-                BmParams bmp;
-                // Index 12 (border size in the panel) is used as blurSize, which is the margin
-                // around the image. Index 14 (blur in the panel) becomes shadowSize, the downscale
-                // factor.
-                bmp.blurSize = int.Parse(this._Parameters[12].ToString());
-                bmp.offset = int.Parse(this._Parameters[13].ToString());
-                bmp.shadowSize = int.Parse(this._Parameters[14].ToString());
-                bmp.bColor = Color.FromArgb(int.Parse(this._Parameters[0].ToString()),
-                    int.Parse(this._Parameters[1].ToString()),
-                    int.Parse(this._Parameters[2].ToString()),
-                    int.Parse(this._Parameters[3].ToString()));
-                bmp.sColor = Color.FromArgb(int.Parse(this._Parameters[4].ToString()),
-                    int.Parse(this._Parameters[5].ToString()),
-                    int.Parse(this._Parameters[6].ToString()),
-                    int.Parse(this._Parameters[7].ToString()));
-                bmp.bgColor = Color.FromArgb(int.Parse(this._Parameters[8].ToString()),
-                    int.Parse(this._Parameters[9].ToString()),
-                    int.Parse(this._Parameters[10].ToString()),
-                    int.Parse(this._Parameters[11].ToString()));
+            BmParams bmp;
+            // Index 12 is the border size, the margin around the image; index 14 the blur, the
+            // factor the shadow is shrunk by.
+            bmp.borderSize = int.Parse(this._Parameters[12].ToString());
+            bmp.offset = int.Parse(this._Parameters[13].ToString());
+            bmp.blurFactor = int.Parse(this._Parameters[14].ToString());
+            bmp.borderColor = Color.FromArgb(int.Parse(this._Parameters[0].ToString()),
+                int.Parse(this._Parameters[1].ToString()),
+                int.Parse(this._Parameters[2].ToString()),
+                int.Parse(this._Parameters[3].ToString()));
+            bmp.shadowColor = Color.FromArgb(int.Parse(this._Parameters[4].ToString()),
+                int.Parse(this._Parameters[5].ToString()),
+                int.Parse(this._Parameters[6].ToString()),
+                int.Parse(this._Parameters[7].ToString()));
+            bmp.backColor = Color.FromArgb(int.Parse(this._Parameters[8].ToString()),
+                int.Parse(this._Parameters[9].ToString()),
+                int.Parse(this._Parameters[10].ToString()),
+                int.Parse(this._Parameters[11].ToString()));
 
-                return generateDropShadow(source, bmp);
-            }
+            return generateDropShadow(source, bmp);
         }
 
         #endregion Implementation of ITNPlugin interface
@@ -137,35 +134,27 @@ namespace md2Plugin_Borders
         // This method does all the work: draws the blurred shadow, the border and the image on a new bitmap
         private Bitmap generateDropShadow(Bitmap image, BmParams set)
         {
-            Color sColor = set.sColor;
-            Color bgColor = set.bgColor;
-            Color sColor1 = set.bColor;
-
-            int blurSize = set.blurSize;
-            int offset = set.offset;
-            int shadowSize = set.shadowSize;
-
             // The canvas grows by the margin on each side plus the offset once. Example: a 100x80
             // image with margin 2 and offset 6 gives 110x90.
-            Bitmap a = new Bitmap(image.Width + blurSize * 2 + offset, image.Height + blurSize * 2 + offset);
-            a.SetResolution(image.HorizontalResolution, image.VerticalResolution);
-            Graphics g = Graphics.FromImage(a);
-            g.Clear(bgColor);
+            Bitmap canvas = new Bitmap(image.Width + set.borderSize * 2 + set.offset, image.Height + set.borderSize * 2 + set.offset);
+            canvas.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+            Graphics g = Graphics.FromImage(canvas);
+            g.Clear(set.backColor);
             g.InterpolationMode = InterpolationMode.HighQualityBilinear;
 
             int shrinkX, shrinkY;
-            // shadowSize is the shrink factor for the blur. Example: 110/5 = 22 and 90/5 = 18 give
+            // blurFactor is the shrink factor for the blur. Example: 110/5 = 22 and 90/5 = 18 give
             // a 22x18 bitmap, and scaling it back up with bilinear interpolation softens the
             // edges. Zero or less means no shrinking.
-            if (shadowSize > 0)
+            if (set.blurFactor > 0)
             {
-                shrinkX = a.Width / shadowSize;
-                shrinkY = a.Height / shadowSize;
+                shrinkX = canvas.Width / set.blurFactor;
+                shrinkY = canvas.Height / set.blurFactor;
             }
             else
             {
-                shrinkX = a.Width;
-                shrinkY = a.Height;
+                shrinkX = canvas.Width;
+                shrinkY = canvas.Height;
             }
 
             // Keeps the bitmap at least 1x1 when the factor exceeds the canvas size, since Bitmap
@@ -173,53 +162,53 @@ namespace md2Plugin_Borders
             if (shrinkX == 0) shrinkX = 1;
             if (shrinkY == 0) shrinkY = 1;
 
-            Bitmap s = new Bitmap(shrinkX, shrinkY);
-            s.SetResolution(image.HorizontalResolution, image.VerticalResolution);
-            Graphics s_g = Graphics.FromImage(s);
-            s_g.Clear(bgColor);
-            s_g.SmoothingMode = SmoothingMode.AntiAlias;
-            s_g.InterpolationMode = InterpolationMode.HighQualityBicubic;
+            Bitmap shadow = new Bitmap(shrinkX, shrinkY);
+            shadow.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+            Graphics shadowGraphics = Graphics.FromImage(shadow);
+            shadowGraphics.Clear(set.backColor);
+            shadowGraphics.SmoothingMode = SmoothingMode.AntiAlias;
+            shadowGraphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
 
-            // A zero shadowSize is never passed here from the panel, whose blur minimum is 1. With
+            // A zero blurFactor is never passed here from the panel, whose blur minimum is 1. With
             // zero, 1f/0 would give infinity in the translation.
-            Matrix m = new Matrix(shadowSize, 0f, 0f, shadowSize, offset * (1f / shadowSize), offset * (1f / shadowSize));
-            s_g.Transform = m;
-            m.Dispose();
+            Matrix matrix = new Matrix(set.blurFactor, 0f, 0f, set.blurFactor, set.offset * (1f / set.blurFactor), set.offset * (1f / set.blurFactor));
+            shadowGraphics.Transform = matrix;
+            matrix.Dispose();
 
-            SolidBrush sBrush = new SolidBrush(sColor);
-            s_g.FillRectangle(sBrush, 0, 0, s.Width, s.Height);
-            sBrush.Dispose();
-            s_g.Dispose();
+            SolidBrush shadowBrush = new SolidBrush(set.shadowColor);
+            shadowGraphics.FillRectangle(shadowBrush, 0, 0, shadow.Width, shadow.Height);
+            shadowBrush.Dispose();
+            shadowGraphics.Dispose();
 
             // now scale appropriately and draw with blurring using dynamically generated rectangles
             // this places the blurred image above the background but below the actual image
-            g.DrawImage(s, new Rectangle(0, 0, a.Width, a.Height), 0, 0, s.Width, s.Height, GraphicsUnit.Pixel);
+            g.DrawImage(shadow, new Rectangle(0, 0, canvas.Width, canvas.Height), 0, 0, shadow.Width, shadow.Height, GraphicsUnit.Pixel);
 
-            SolidBrush b_sBrush = new SolidBrush(sColor1);
+            SolidBrush borderBrush = new SolidBrush(set.borderColor);
             // The border covers only image plus margin (104x84 in the example). This leaves an
             // offset-wide strip on the right and bottom where the scaled-up shadow shows through.
-            g.FillRectangle(b_sBrush, 0, 0, image.Width + blurSize * 2, image.Height + blurSize * 2);
-            b_sBrush.Dispose();
+            g.FillRectangle(borderBrush, 0, 0, image.Width + set.borderSize * 2, image.Height + set.borderSize * 2);
+            borderBrush.Dispose();
 
             // draw image at its original size inside the border
-            g.DrawImage(image, new Rectangle(new Point(blurSize, blurSize), image.Size), 0, 0, image.Width, image.Height, GraphicsUnit.Pixel);
-            s.Dispose();
+            g.DrawImage(image, new Rectangle(new Point(set.borderSize, set.borderSize), image.Size), 0, 0, image.Width, image.Height, GraphicsUnit.Pixel);
+            shadow.Dispose();
             g.Dispose();
             // The source bitmap is disposed here, so callers must pass a bitmap they no longer
             // need. Config passes a clone for this reason.
             image.Dispose();
-            return a;
+            return canvas;
         }
 
         //This is a private structure that holds the configuration parameters for Drop Shadow Effect
         private struct BmParams
         {
-            public Color bColor;
-            public Color sColor;
-            public Color bgColor;
-            public int blurSize;
+            public Color borderColor;
+            public Color shadowColor;
+            public Color backColor;
+            public int borderSize;
             public int offset;
-            public int shadowSize;
+            public int blurFactor;
         }
     }
 }
