@@ -14,7 +14,7 @@ namespace md2Plugin_TextComposite {
         /// Missing key, unreadable value or registry failure all read as false, so auto-preview
         /// defaults to off.
         /// </summary>
-        static internal bool getAutomatic() {
+        static internal bool GetAutoPreviewSetting() {
             try {
                 return bool.Parse(Application.UserAppDataRegistry.GetValue("AutoPreview").ToString());
             } catch (Exception) { return false; }
@@ -22,7 +22,7 @@ namespace md2Plugin_TextComposite {
         /// <summary>
         /// Registry write failures are swallowed; the choice is simply not remembered.
         /// </summary>
-        static internal void setAutomatic(bool value) {
+        static internal void SaveAutoPreviewSetting(bool value) {
             try {
                 Application.UserAppDataRegistry.SetValue("AutoPreview", value.ToString());
             } catch (Exception) { }
@@ -39,7 +39,7 @@ namespace md2Plugin_TextComposite {
         private System.Windows.Forms.ColorDialog clrText;
         private System.Windows.Forms.ColorDialog clrBack;
         private System.Windows.Forms.Button cmdTextColour;
-        private System.Windows.Forms.Button txtBackColour;
+        private System.Windows.Forms.Button cmdBackColour;
         private System.Windows.Forms.PictureBox picPreview;
         private System.Windows.Forms.TrackBar tbAlphaText;
         private System.Windows.Forms.TrackBar tbAlphaBack;
@@ -47,7 +47,7 @@ namespace md2Plugin_TextComposite {
         private System.Drawing.Color newBackColour;
         private Bitmap InitialImage = null;
         private System.Windows.Forms.Button cmdRefresh;
-        private System.Windows.Forms.ComboBox cmdEffectStyle;
+        private System.Windows.Forms.ComboBox cboEffectStyle;
         private System.Windows.Forms.Label lblEfxStyle;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.TextBox txtX;
@@ -103,12 +103,12 @@ namespace md2Plugin_TextComposite {
             this.txtX = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
             this.lblEfxStyle = new System.Windows.Forms.Label();
-            this.cmdEffectStyle = new System.Windows.Forms.ComboBox();
+            this.cboEffectStyle = new System.Windows.Forms.ComboBox();
             this.cmdRefresh = new System.Windows.Forms.Button();
             this.tbAlphaBack = new System.Windows.Forms.TrackBar();
             this.tbAlphaText = new System.Windows.Forms.TrackBar();
             this.picPreview = new System.Windows.Forms.PictureBox();
-            this.txtBackColour = new System.Windows.Forms.Button();
+            this.cmdBackColour = new System.Windows.Forms.Button();
             this.cmdTextColour = new System.Windows.Forms.Button();
             this.lblFontLbl = new System.Windows.Forms.Label();
             this.lblFont = new System.Windows.Forms.Label();
@@ -139,12 +139,12 @@ namespace md2Plugin_TextComposite {
             this.grpPlugin.Controls.Add(this.txtX);
             this.grpPlugin.Controls.Add(this.label1);
             this.grpPlugin.Controls.Add(this.lblEfxStyle);
-            this.grpPlugin.Controls.Add(this.cmdEffectStyle);
+            this.grpPlugin.Controls.Add(this.cboEffectStyle);
             this.grpPlugin.Controls.Add(this.cmdRefresh);
             this.grpPlugin.Controls.Add(this.tbAlphaBack);
             this.grpPlugin.Controls.Add(this.tbAlphaText);
             this.grpPlugin.Controls.Add(this.picPreview);
-            this.grpPlugin.Controls.Add(this.txtBackColour);
+            this.grpPlugin.Controls.Add(this.cmdBackColour);
             this.grpPlugin.Controls.Add(this.cmdTextColour);
             this.grpPlugin.Controls.Add(this.lblFontLbl);
             this.grpPlugin.Controls.Add(this.lblFont);
@@ -175,7 +175,7 @@ namespace md2Plugin_TextComposite {
                             cmdRefresh_Click(null, null);
                     } catch (Exception) { }
                     tmrPreview.Enabled = chkAuto.Checked;
-                    setAutomatic(chkAuto.Checked);
+                    SaveAutoPreviewSetting(chkAuto.Checked);
                 });
             // 
             // label2
@@ -206,7 +206,7 @@ namespace md2Plugin_TextComposite {
             this.toolTip1.SetToolTip(this.txtY, "Distance from top");
             this.txtY.Validating += new System.ComponentModel.CancelEventHandler(
                 delegate(object sender, CancelEventArgs e) {
-                    if (!validCo_ord(this.txtY.Text)) {
+                    if (!IsValidCoordinate(this.txtY.Text)) {
                         this.errorProvider.SetError(this.txtY, "Not a valid co-ordinate");
                     } else {
                         this.errorProvider.SetError(this.txtY, String.Empty);
@@ -225,7 +225,7 @@ namespace md2Plugin_TextComposite {
             this.toolTip1.SetToolTip(this.txtX, "Distance from left");
             this.txtX.Validating +=  new System.ComponentModel.CancelEventHandler(
                 delegate(object sender, CancelEventArgs e) {
-                    if (!validCo_ord(this.txtX.Text)) {
+                    if (!IsValidCoordinate(this.txtX.Text)) {
                         this.errorProvider.SetError(this.txtX, "Not a valid co-ordinate");
                     } else {
                         this.errorProvider.SetError(this.txtX, String.Empty);
@@ -248,18 +248,18 @@ namespace md2Plugin_TextComposite {
             this.lblEfxStyle.TabIndex = 12;
             this.lblEfxStyle.Text = "Effect Style:";
             // 
-            // cmdEffectStyle
+            // cboEffectStyle
             // 
-            this.cmdEffectStyle.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmdEffectStyle.Items.AddRange(new object[] {
+            this.cboEffectStyle.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cboEffectStyle.Items.AddRange(new object[] {
                                                                 "Drop Shadow",
                                                                 "Chizel",
                                                                 "Emboss"});
-            this.cmdEffectStyle.Location = new System.Drawing.Point(128, 120);
-            this.cmdEffectStyle.Name = "cmdEffectStyle";
-            this.cmdEffectStyle.Size = new System.Drawing.Size(144, 24);
-            this.cmdEffectStyle.TabIndex = 2;
-            this.toolTip1.SetToolTip(this.cmdEffectStyle, "Effect style selection");
+            this.cboEffectStyle.Location = new System.Drawing.Point(128, 120);
+            this.cboEffectStyle.Name = "cboEffectStyle";
+            this.cboEffectStyle.Size = new System.Drawing.Size(144, 24);
+            this.cboEffectStyle.TabIndex = 2;
+            this.toolTip1.SetToolTip(this.cboEffectStyle, "Effect style selection");
             // 
             // cmdRefresh
             // 
@@ -307,16 +307,16 @@ namespace md2Plugin_TextComposite {
             this.picPreview.TabStop = false;
             this.toolTip1.SetToolTip(this.picPreview, "Preview picture. Click 'Preview' to update");
             // 
-            // txtBackColour
+            // cmdBackColour
             // 
-            this.txtBackColour.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            this.txtBackColour.Location = new System.Drawing.Point(24, 216);
-            this.txtBackColour.Name = "txtBackColour";
-            this.txtBackColour.Size = new System.Drawing.Size(80, 23);
-            this.txtBackColour.TabIndex = 5;
-            this.txtBackColour.Text = "C&olour 2";
-            this.toolTip1.SetToolTip(this.txtBackColour, "Set shadow / back colour");
-            this.txtBackColour.Click += new System.EventHandler(
+            this.cmdBackColour.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.cmdBackColour.Location = new System.Drawing.Point(24, 216);
+            this.cmdBackColour.Name = "cmdBackColour";
+            this.cmdBackColour.Size = new System.Drawing.Size(80, 23);
+            this.cmdBackColour.TabIndex = 5;
+            this.cmdBackColour.Text = "C&olour 2";
+            this.toolTip1.SetToolTip(this.cmdBackColour, "Set shadow / back colour");
+            this.cmdBackColour.Click += new System.EventHandler(
                 delegate(object sender, EventArgs e) {
                     this.clrBack.ShowDialog();
                 });
@@ -470,11 +470,11 @@ namespace md2Plugin_TextComposite {
                     clrBack.Color = newBackColour;
                     tbAlphaText.Value = newTextColour.A;
                     tbAlphaBack.Value = newBackColour.A;
-                    cmdEffectStyle.SelectedIndex = int.Parse(myEngine.GetParameters()[11].ToString());
+                    cboEffectStyle.SelectedIndex = int.Parse(myEngine.GetParameters()[11].ToString());
                     txtText.Text = myEngine.GetParameters()[12].ToString();
                     txtX.Text = myEngine.GetParameters()[13].ToString();
                     txtY.Text = myEngine.GetParameters()[14].ToString();
-                    chkAuto.Checked = getAutomatic();
+                    chkAuto.Checked = GetAutoPreviewSetting();
                 });
             this.grpPlugin.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.tbAlphaBack)).EndInit();
@@ -490,7 +490,7 @@ namespace md2Plugin_TextComposite {
         public void UpdateParameters() {
 
             // Store font
-            myEngine.SetParameter(fntPicker.Font.Name.ToString(), 0);
+            myEngine.SetParameter(fntPicker.Font.Name, 0);
             // Stored in points; the Load handler reads slot 1 back as the size passed to new Font,
             // which takes points by default.
             myEngine.SetParameter(fntPicker.Font.SizeInPoints.ToString(), 1);
@@ -528,10 +528,10 @@ namespace md2Plugin_TextComposite {
             myEngine.SetParameter(clrBack.Color.R, 8);
             myEngine.SetParameter(clrBack.Color.G, 9);
             myEngine.SetParameter(clrBack.Color.B, 10);
-            myEngine.SetParameter(cmdEffectStyle.SelectedIndex.ToString(), 11);
+            myEngine.SetParameter(cboEffectStyle.SelectedIndex.ToString(), 11);
             myEngine.SetParameter(txtText.Text, 12);
-            // Parsed as validCo_ord reads it, then truncated to the whole pixels the Engine reads,
-            // so "12.5" is stored as 12. Empty text, which validCo_ord rejects, still throws here
+            // Parsed as IsValidCoordinate reads it, then truncated to the whole pixels the Engine reads,
+            // so "12.5" is stored as 12. Empty text, which IsValidCoordinate rejects, still throws here
             // after the earlier slots are stored.
             myEngine.SetParameter((int)Double.Parse(this.txtX.Text, NumberStyles.Number, CultureInfo.InvariantCulture), 13);
             myEngine.SetParameter((int)Double.Parse(this.txtY.Text, NumberStyles.Number, CultureInfo.InvariantCulture), 14);
@@ -558,7 +558,7 @@ namespace md2Plugin_TextComposite {
         /// Invariant culture, so "1,5" is not read as a decimal on comma locales;
         /// NumberStyles.Number also allows signs and group separators.
         /// </summary>
-        private bool validCo_ord(String strValue) {
+        private bool IsValidCoordinate(String strValue) {
             Double result;
             return Double.TryParse(strValue, NumberStyles.Number, CultureInfo.InvariantCulture, out result);
         }

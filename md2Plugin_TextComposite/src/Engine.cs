@@ -56,7 +56,6 @@ namespace md2Plugin_TextComposite
 			// compositing text position
 			_Parameters.Add( "25" );	//x
 			_Parameters.Add( "25" );	//y
-			return;
 		}
 		
 
@@ -77,7 +76,6 @@ namespace md2Plugin_TextComposite
 		{
 			// Stores the caller's list itself, so later changes to it by the caller show up here.
 			_Parameters = pars;
-			return;
 		}
 
 		/// <summary>
@@ -89,7 +87,6 @@ namespace md2Plugin_TextComposite
 		{
 			// Throws if idx is outside the current list.
 			_Parameters[idx] = obj;
-			return;
 		}
 
 		/// <summary>
@@ -114,7 +111,6 @@ namespace md2Plugin_TextComposite
 			// Does nothing until GetConfigControl has been called at least once.
 			if ( _Config != null )
 				_Config.UpdateParameters();
-			return;
 		}
 
 		/// <summary>
@@ -171,9 +167,9 @@ namespace md2Plugin_TextComposite
 		/// </summary>
 		/// <param name="bmp"></param>
 		/// <param name="settings"></param>
-		/// <param name="text1"></param>
+		/// <param name="text"></param>
 		/// <returns></returns>
-		Bitmap Composite( Bitmap bmp, CompSettings settings, string text1)
+		Bitmap Composite( Bitmap bmp, CompSettings settings, string text)
 		{
 			// The bitmap passed in is drawn on directly and returned; no copy is made.
 			Point	pnt		= settings.position;
@@ -189,45 +185,45 @@ namespace md2Plugin_TextComposite
 				case 0:
 					// Integer division: an image narrower or shorter than 4 pixels gives a zero
 					// dimension, which the Bitmap constructor rejects.
-					int width	= (int)(bmp.Width/4);
-					int height	= (int)(bmp.Height/4);
-					Bitmap	bmpTemp2= new Bitmap( width, height);
-					bmpTemp2.SetResolution( bmp.HorizontalResolution, bmp.VerticalResolution);
-					Graphics	gTemp2	= Graphics.FromImage( bmpTemp2 );
-					gTemp2.TextRenderingHint = TextRenderingHint.ClearTypeGridFit;
+					int width	= bmp.Width/4;
+					int height	= bmp.Height/4;
+					Bitmap	bmpShadow= new Bitmap( width, height);
+					bmpShadow.SetResolution( bmp.HorizontalResolution, bmp.VerticalResolution);
+					Graphics	gShadow	= Graphics.FromImage( bmpShadow );
+					gShadow.TextRenderingHint = TextRenderingHint.ClearTypeGridFit;
 					// The shadow is drawn at a quarter scale into a bitmap a quarter the size,
 					// then stretched back over the whole image, so the enlargement softens its
 					// edges into a glow. The translation grows with the font, e.g. 27.75 points
 					// gives about 0.69 pixels.
-					Matrix		matTemp2 = new Matrix( 0.25f, 0, 0, 0.25f, settings.font.SizeInPoints/40, settings.font.SizeInPoints/40);
-					gTemp2.Transform = matTemp2;
-					matTemp2.Dispose();
+					Matrix		matShadow = new Matrix( 0.25f, 0, 0, 0.25f, settings.font.SizeInPoints/40, settings.font.SizeInPoints/40);
+					gShadow.Transform = matShadow;
+					matShadow.Dispose();
 					SolidBrush	sldBrushOutline = new SolidBrush( settings.outlineColor );
-					gTemp2.DrawString( text1, settings.font, 
+					gShadow.DrawString( text, settings.font, 
 						sldBrushOutline, pnt.X, pnt.Y, 
 						StringFormat.GenericTypographic);
 					sldBrushOutline.Dispose();
-					gTemp2.Dispose();
+					gShadow.Dispose();
 				
 					// Stretching the quarter-size bitmap to the full size blurs the outline color;
 					// it must be drawn before the inner text so the sharp text sits on top of the
 					// glow.
-					g.DrawImage( bmpTemp2, 
+					g.DrawImage( bmpShadow, 
 						new Rectangle( new Point(0,0), bmp.Size), 
-						0, 0, bmpTemp2.Width, bmpTemp2.Height,
+						0, 0, bmpShadow.Width, bmpShadow.Height,
 						GraphicsUnit.Pixel );
 					
-					g.DrawString( text1, settings.font, 
+					g.DrawString( text, settings.font, 
 						sldBrushInner, pnt.X, pnt.Y, 
 						StringFormat.GenericTypographic);
 					
-					bmpTemp2.Dispose();
+					bmpShadow.Dispose();
 				break;
 				
 				case 1:
 					// 3d effect with a shade mixed from inner and outline colors
-					SolidBrush	sldBrushWhite = new SolidBrush( settings.innerColor );
-					SolidBrush	sldBrushBlack = new SolidBrush( settings.outlineColor );
+					SolidBrush	sldBrushInnerColor = new SolidBrush( settings.innerColor );
+					SolidBrush	sldBrushOutlineColor = new SolidBrush( settings.outlineColor );
 					// Each channel is the truncated average of the two colors, e.g. 255 and 128
 					// give 191. The sum of two bytes is never negative, so the average stays in 0
 					// to 255.
@@ -237,63 +233,63 @@ namespace md2Plugin_TextComposite
 						Math.Abs((settings.innerColor.G+settings.outlineColor.G)/2), 
 						Math.Abs((settings.innerColor.B+settings.outlineColor.B)/2)
 						);
-					SolidBrush	sldBrushGray  = new SolidBrush(  colorMix );
+					SolidBrush	sldBrushMix  = new SolidBrush(  colorMix );
 					
 					// Draw order matters: the outline color goes first at the base position, the
 					// mix next, the inner color last, so each layer covers part of the one below
 					// it.
-					g.DrawString( text1, settings.font, 
-						sldBrushBlack, pnt.X, 
+					g.DrawString( text, settings.font, 
+						sldBrushOutlineColor, pnt.X, 
 						pnt.Y, 
 						StringFormat.GenericTypographic);
 
 					// Offsets grow with font size: 4*size/60 for the middle layer and 2*size/60
 					// for the top, e.g. at 27.75 points about 1.85 and 0.93 pixels.
-					g.DrawString( text1, settings.font, 
-						sldBrushGray, 
-						(float)pnt.X+((float)4*settings.font.SizeInPoints/60), 
-						(float)pnt.Y+((float)4*settings.font.SizeInPoints/60), 
+					g.DrawString( text, settings.font, 
+						sldBrushMix, 
+						pnt.X+(4*settings.font.SizeInPoints/60), 
+						pnt.Y+(4*settings.font.SizeInPoints/60), 
 						StringFormat.GenericTypographic);
-					g.DrawString( text1, settings.font, 
-						sldBrushWhite,
-						(float)pnt.X+((float)2*settings.font.SizeInPoints/60), 
-						(float)pnt.Y+((float)2*settings.font.SizeInPoints/60), 
+					g.DrawString( text, settings.font, 
+						sldBrushInnerColor,
+						pnt.X+(2*settings.font.SizeInPoints/60), 
+						pnt.Y+(2*settings.font.SizeInPoints/60), 
 						StringFormat.GenericTypographic);
 
-					sldBrushWhite.Dispose();
-					sldBrushBlack.Dispose();
-					sldBrushGray.Dispose();
+					sldBrushInnerColor.Dispose();
+					sldBrushOutlineColor.Dispose();
+					sldBrushMix.Dispose();
 					break;
 				case 2:
-					sldBrushWhite	= new SolidBrush( settings.innerColor );
-					sldBrushBlack	= new SolidBrush( settings.outlineColor );
+					sldBrushInnerColor	= new SolidBrush( settings.innerColor );
+					sldBrushOutlineColor	= new SolidBrush( settings.outlineColor );
 					colorMix		= Color.FromArgb( 
 						Math.Abs((settings.innerColor.A+settings.outlineColor.A)/2), 
 						Math.Abs((settings.innerColor.R+settings.outlineColor.R)/2), 
 						Math.Abs((settings.innerColor.G+settings.outlineColor.G)/2), 
 						Math.Abs((settings.innerColor.B+settings.outlineColor.B)/2)
 						);
-					sldBrushGray	= new SolidBrush(  colorMix );
+					sldBrushMix	= new SolidBrush(  colorMix );
 					
 					// Same as effect 1 with the inner and outline colors swapped, which inverts
 					// the raised look.
-					g.DrawString( text1, settings.font, 
-						sldBrushWhite, pnt.X, 
+					g.DrawString( text, settings.font, 
+						sldBrushInnerColor, pnt.X, 
 						pnt.Y, 
 						StringFormat.GenericTypographic);
-					g.DrawString( text1, settings.font, 
-						sldBrushGray, 
-						(float)pnt.X+((float)4*settings.font.SizeInPoints/60), 
-						(float)pnt.Y+((float)4*settings.font.SizeInPoints/60), 
+					g.DrawString( text, settings.font, 
+						sldBrushMix, 
+						pnt.X+(4*settings.font.SizeInPoints/60), 
+						pnt.Y+(4*settings.font.SizeInPoints/60), 
 						StringFormat.GenericTypographic);
-					g.DrawString( text1, settings.font, 
-						sldBrushBlack,
-						(float)pnt.X+((float)2*settings.font.SizeInPoints/60), 
-						(float)pnt.Y+((float)2*settings.font.SizeInPoints/60), 
+					g.DrawString( text, settings.font, 
+						sldBrushOutlineColor,
+						pnt.X+(2*settings.font.SizeInPoints/60), 
+						pnt.Y+(2*settings.font.SizeInPoints/60), 
 						StringFormat.GenericTypographic);
-					sldBrushWhite.Dispose();
-					sldBrushBlack.Dispose();
-					sldBrushGray.Dispose();
+					sldBrushInnerColor.Dispose();
+					sldBrushOutlineColor.Dispose();
+					sldBrushMix.Dispose();
 					break;
 			}
 			sldBrushInner.Dispose();
