@@ -19,7 +19,7 @@ namespace quaveria.zenbeLia
             argsv = args;
             foreach (string s in args)
             {
-                if (s.Trim().ToLower() == "autostart")
+                if (s.Trim().ToLower() == Globals.ARGS_AUTOSTART)
                 {
                     autostart = true;
                     break;
