@@ -740,12 +740,12 @@ namespace quaveria.zenbeLia
 
 				switch(subarg)
 				{
-					case "thumbnails":
+					case Globals.ARGS_THUMBNAILS:
 						startType = Globals.ProcessType.Thumbnails;
 						forceType = true;
 						break;
 					
-					case "gallery":
+					case Globals.ARGS_WEBGALLERY:
 						startType = Globals.ProcessType.WebGallery;
 						forceType = true;
 						break;
@@ -843,7 +843,7 @@ namespace quaveria.zenbeLia
 			// IsBackground is true, the thread does not keep the process alive once the form
 			// closes.
 			Globals._RenderThread = new System.Threading.Thread( new System.Threading.ThreadStart( Globals.Renderer.Render ) );
-			Globals._RenderThread.Name = "ThumbnailRenderThread";
+			Globals._RenderThread.Name = Globals.THREAD_NAME;
 			Globals._RenderThread.IsBackground = true;
 			Globals._RenderThread.Start();
 		}
@@ -1033,7 +1033,7 @@ namespace quaveria.zenbeLia
 				generator.RenderComplete += new HtmlGenerator.HtmlCompletedHandler(htmlRenderer_OnRenderComplete);
 
 				Globals._HtmlThread = new System.Threading.Thread( new System.Threading.ThreadStart( generator.Render ) );
-				Globals._HtmlThread.Name = "HtmlRenderThread";
+				Globals._HtmlThread.Name = Globals.HTML_THREAD_NAME;
 				Globals._HtmlThread.IsBackground = true;
 				Globals._HtmlThread.Start();
 			}
@@ -1393,7 +1393,7 @@ namespace quaveria.zenbeLia
 						upload.UploadComplete += new FtpUpload.FtpCompletedHandler(ftpUpload_UploadComplete);
 
 						Globals._UploadThread = new System.Threading.Thread( new System.Threading.ThreadStart( upload.UploadOutputDirectory ) );
-						Globals._UploadThread.Name = "FtpUploadThread";
+						Globals._UploadThread.Name = Globals.FTP_THREAD_NAME;
 						Globals._UploadThread.IsBackground = true;
 						Globals._UploadThread.Start();
 					}
@@ -1504,7 +1504,7 @@ namespace quaveria.zenbeLia
 			status.Panels[0].Text = "Creating...";
 			
 			Globals._RenderThread = new System.Threading.Thread( new System.Threading.ThreadStart( Globals.Renderer.Render ) );
-			Globals._RenderThread.Name = "ThumbnailRenderThread";
+			Globals._RenderThread.Name = Globals.THREAD_NAME;
 			Globals._RenderThread.IsBackground = true;
 			Globals._RenderThread.Start();
 		}
