@@ -871,11 +871,11 @@ namespace quaveria.zenbeLia
         /// started above, and handed on to the form's thread. Success and Unregistered share one
         /// path. A ResultCode not listed here leaves the form busy, because nothing calls ResetForm.
         /// </summary>
-        private void Renderer_OnRenderComplete(RendererResult success, int number)
+        private void Renderer_OnRenderComplete(RendererResult result, int number)
 		{
 			if(this.InvokeRequired)
 			{
-				this.BeginInvoke(new Renderer.RenderCompletedHandler(Renderer_OnRenderComplete), new object[] {success, number});
+				this.BeginInvoke(new Renderer.RenderCompletedHandler(Renderer_OnRenderComplete), new object[] {result, number});
 				return;
 			}
 
@@ -887,11 +887,11 @@ namespace quaveria.zenbeLia
 			if(number == 1) plural = " thumbnail had";
 			else plural = " thumbnails had";
 
-			switch (success.ResultCode)
+			switch (result.ResultCode)
 			{
 				case RendererResultCode.Success:
 				case RendererResultCode.Unregistered:
-					this.ThumbGenerationBatchCompleted(success, number, plural);
+					this.ThumbGenerationBatchCompleted(result, number, plural);
 					break;
 					
 				case RendererResultCode.Cancel:
@@ -901,7 +901,7 @@ namespace quaveria.zenbeLia
 					break;
 
 				case RendererResultCode.Exception:
-					Functions.ErrorBox("Creation of the thumbnails has failed.\r\n\r\nPlease check if one or more of the source images are corrupted and also the permissions on the target folder are properly set to allow the creation of new files.", success.RendererException.Message);
+					Functions.ErrorBox("Creation of the thumbnails has failed.\r\n\r\nPlease check if one or more of the source images are corrupted and also the permissions on the target folder are properly set to allow the creation of new files.", result.RendererException.Message);
 					status.Panels[0].Text = "Error";
 					this.FinaliseAfterGeneration(false);
 					break;
@@ -912,23 +912,23 @@ namespace quaveria.zenbeLia
 		/// Raised on the render thread and handed on to the form's thread. The preview form is
 		/// created through BeginInvoke on createForm.
 		/// </summary>
-		private void PreviewRenderer_OnRenderComplete(RendererResult success, int number)
+		private void PreviewRenderer_OnRenderComplete(RendererResult result, int number)
 		{
 			if(this.InvokeRequired)
 			{
-				this.BeginInvoke(new Renderer.RenderCompletedHandler(PreviewRenderer_OnRenderComplete), new object[] {success, number});
+				this.BeginInvoke(new Renderer.RenderCompletedHandler(PreviewRenderer_OnRenderComplete), new object[] {result, number});
 				return;
 			}
 
-			if(success.ResultCode == RendererResultCode.Exception)
+			if(result.ResultCode == RendererResultCode.Exception)
 			{
-				Functions.ErrorBox("The preview image could not be generated.", success.RendererException.Message);
+				Functions.ErrorBox("The preview image could not be generated.", result.RendererException.Message);
 				this.ResetForm();
 				return;
 			}
 
 			//Here we deal with Success and Unregistration
-			if(success.ResultCode == RendererResultCode.Success)
+			if(result.ResultCode == RendererResultCode.Success)
 			{
 				// Only the first rendered item is previewed. An empty result just resets the form.
 				if(Globals.Renderer.LastRenderData.Count > 0)
@@ -1358,12 +1358,12 @@ namespace quaveria.zenbeLia
 			status.BeginInvoke(this.updateProgress, new Object[] {"Creating HTML", progress, total});
 		}
 		
-		private void htmlRenderer_OnRenderComplete(HtmlResult success, int number)
+		private void htmlRenderer_OnRenderComplete(HtmlResult result, int number)
 		{
 			// Raised on the HTML thread; the rest runs on the form's thread
 			if(this.InvokeRequired)
 			{
-				this.BeginInvoke(new HtmlGenerator.HtmlCompletedHandler(htmlRenderer_OnRenderComplete), new object[] {success, number});
+				this.BeginInvoke(new HtmlGenerator.HtmlCompletedHandler(htmlRenderer_OnRenderComplete), new object[] {result, number});
 				return;
 			}
 
@@ -1381,7 +1381,7 @@ namespace quaveria.zenbeLia
 				noun = "index pages";
 			}
 
-			switch (success.ResultCode)
+			switch (result.ResultCode)
 			{
 				// When FTP is enabled, the summary and finalising move to ftpUpload_UploadComplete
 				// after the upload thread.
@@ -1405,7 +1405,7 @@ namespace quaveria.zenbeLia
 					break;
 
 				case HtmlResultCode.Exception:
-					Functions.ErrorBox("Creation of the HTML pages has failed.\r\n\r\nPlease check the your profile for errors, and system permissions, based on the 'Additional Information' below.", success.RendererException.Message);
+					Functions.ErrorBox("Creation of the HTML pages has failed.\r\n\r\nPlease check the your profile for errors, and system permissions, based on the 'Additional Information' below.", result.RendererException.Message);
 					status.Panels[0].Text = "Error";
 					this.FinaliseAfterGeneration(false);
 					break;
@@ -1419,12 +1419,12 @@ namespace quaveria.zenbeLia
 			status.BeginInvoke(this.updateProgress, new Object[] {"Uploading", progress, total});
 		}
 
-		private void ftpUpload_UploadComplete(UploadResult success, int number)
+		private void ftpUpload_UploadComplete(UploadResult result, int number)
 		{
 			// Raised on the upload thread; the rest runs on the form's thread
 			if(this.InvokeRequired)
 			{
-				this.BeginInvoke(new FtpUpload.FtpCompletedHandler(ftpUpload_UploadComplete), new object[] {success, number});
+				this.BeginInvoke(new FtpUpload.FtpCompletedHandler(ftpUpload_UploadComplete), new object[] {result, number});
 				return;
 			}
 
@@ -1442,7 +1442,7 @@ namespace quaveria.zenbeLia
 				noun = "files";
 			}
 
-			switch (success.ResultCode)
+			switch (result.ResultCode)
 			{
 				case UploadResultCode.Success:
 					ShowSuccessSummary(number, plural, noun);
@@ -1456,7 +1456,7 @@ namespace quaveria.zenbeLia
 					break;
 
 				case UploadResultCode.Exception:
-					Functions.ErrorBox("The FTP upload of the generated files has failed.\r\n\r\nPlease check the login details, remote path and permissions on the FTP server.", success.UploadException.Message);
+					Functions.ErrorBox("The FTP upload of the generated files has failed.\r\n\r\nPlease check the login details, remote path and permissions on the FTP server.", result.UploadException.Message);
 					status.Panels[0].Text = "Upload Error";
 					this.FinaliseAfterGeneration(false);
 					break;
