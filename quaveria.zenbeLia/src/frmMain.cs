@@ -736,9 +736,7 @@ namespace quaveria.zenbeLia
 
 			foreach(string arg in ThumbMain.argsv)
 			{
-				string subarg = arg.Trim().ToLower();
-
-				switch(subarg)
+				switch(arg.Trim().ToLower())
 				{
 					case Globals.ARGS_THUMBNAILS:
 						startType = Globals.ProcessType.Thumbnails;
@@ -1159,7 +1157,7 @@ namespace quaveria.zenbeLia
 			}
 			else
 			{
-				status.Panels[0].Text = string.Format(text + ": {0:n2}%", ((float)progress/(float)total)*100);
+				status.Panels[0].Text = string.Format(text + ": {0:n2}%", ((float)progress/total)*100);
 			}
 		}
 		#endregion
