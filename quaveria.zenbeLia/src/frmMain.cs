@@ -105,7 +105,7 @@ namespace quaveria.zenbeLia
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager( typeof( frmMain ) );
 			this.fbSource = new System.Windows.Forms.FolderBrowserDialog();
 			this.fbDest = new System.Windows.Forms.FolderBrowserDialog();
-			this.grpFiles = new System.Windows.Forms.GroupBox();
+			this.grpSource = new System.Windows.Forms.GroupBox();
 			this.cmdSourceView = new System.Windows.Forms.Button();
 			this.cmdSource = new System.Windows.Forms.Button();
 			this.txtSource = new System.Windows.Forms.TextBox();
@@ -139,29 +139,29 @@ namespace quaveria.zenbeLia
 			this.mnuSep = new System.Windows.Forms.MenuItem();
 			this.mnuHideTips = new System.Windows.Forms.MenuItem();
 			this.picUnreg = new System.Windows.Forms.PictureBox();
-			this.grpFiles.SuspendLayout();
+			this.grpSource.SuspendLayout();
 			this.grpDest.SuspendLayout();
 			( (System.ComponentModel.ISupportInitialize)( this.statusPanel ) ).BeginInit();
 			( (System.ComponentModel.ISupportInitialize)( this.statusProgress ) ).BeginInit();
 			this.pnlAssist.SuspendLayout();
 			this.SuspendLayout();
 			//
-			// grpFiles
+			// grpSource
 			//
-			this.grpFiles.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-			this.grpFiles.BackColor = System.Drawing.Color.Transparent;
-			this.grpFiles.Controls.Add( this.cmdSourceView );
-			this.grpFiles.Controls.Add( this.cmdSource );
-			this.grpFiles.Controls.Add( this.txtSource );
-			this.grpFiles.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.grpFiles.Font = new System.Drawing.Font( "Tahoma", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ( (System.Byte)( 0 ) ) );
-			this.grpFiles.ForeColor = System.Drawing.Color.WhiteSmoke;
-			this.grpFiles.Location = new System.Drawing.Point( 244, 12 );
-			this.grpFiles.Name = "grpFiles";
-			this.grpFiles.Size = new System.Drawing.Size( 340, 64 );
-			this.grpFiles.TabIndex = 0;
-			this.grpFiles.TabStop = false;
-			this.grpFiles.Text = "Source Folder";
+			this.grpSource.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
+			this.grpSource.BackColor = System.Drawing.Color.Transparent;
+			this.grpSource.Controls.Add( this.cmdSourceView );
+			this.grpSource.Controls.Add( this.cmdSource );
+			this.grpSource.Controls.Add( this.txtSource );
+			this.grpSource.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.grpSource.Font = new System.Drawing.Font( "Tahoma", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ( (System.Byte)( 0 ) ) );
+			this.grpSource.ForeColor = System.Drawing.Color.WhiteSmoke;
+			this.grpSource.Location = new System.Drawing.Point( 244, 12 );
+			this.grpSource.Name = "grpSource";
+			this.grpSource.Size = new System.Drawing.Size( 340, 64 );
+			this.grpSource.TabIndex = 0;
+			this.grpSource.TabStop = false;
+			this.grpSource.Text = "Source Folder";
 			//
 			// cmdSourceView
 			//
@@ -538,7 +538,7 @@ namespace quaveria.zenbeLia
 			this.Controls.Add( this.pSetDest );
 			this.Controls.Add( this.pSetSource );
 			this.Controls.Add( this.grpDest );
-			this.Controls.Add( this.grpFiles );
+			this.Controls.Add( this.grpSource );
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 			this.HelpButton = true;
 			this.Icon = ( (System.Drawing.Icon)( resources.GetObject( "$this.Icon" ) ) );
@@ -549,7 +549,7 @@ namespace quaveria.zenbeLia
 			this.Closing += new System.ComponentModel.CancelEventHandler( this.frmMain_Closing );
 			this.Load += new System.EventHandler( this.frmMain_Load );
 			this.Closed += new System.EventHandler( this.frmMain_Closed );
-			this.grpFiles.ResumeLayout( false );
+			this.grpSource.ResumeLayout( false );
 			this.grpDest.ResumeLayout( false );
 			( (System.ComponentModel.ISupportInitialize)( this.statusPanel ) ).EndInit();
 			( (System.ComponentModel.ISupportInitialize)( this.statusProgress ) ).EndInit();
@@ -572,7 +572,7 @@ namespace quaveria.zenbeLia
 		// FIELDS
 		private FolderBrowserDialog fbSource;
 		private FolderBrowserDialog fbDest;
-		private GroupBox grpFiles;
+		private GroupBox grpSource;
 		private TextBox txtSource;
 		private Button cmdSource;
 		private Button cmdDestination;
