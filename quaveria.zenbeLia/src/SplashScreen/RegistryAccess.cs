@@ -23,12 +23,12 @@ namespace SplashScreen
 
                     if (applicationSubKey != null)
                     {
-                        string[] subKeys = applicationSubKey.GetValueNames();
+                        string[] valueNames = applicationSubKey.GetValueNames();
 
-                        foreach (string subKey in subKeys)
+                        foreach (string valueName in valueNames)
                         {
-                            if (subKey == key)
-                                return (String)(applicationSubKey.GetValue(subKey));
+                            if (valueName == key)
+                                return (String)(applicationSubKey.GetValue(valueName));
                         }
                     }
                 }
@@ -48,11 +48,11 @@ namespace SplashScreen
 
                 if (companySubKey != null)
                 {
-                    Microsoft.Win32.RegistryKey actionSubKey = companySubKey.CreateSubKey(APPLICATION_NAME);
+                    Microsoft.Win32.RegistryKey applicationSubKey = companySubKey.CreateSubKey(APPLICATION_NAME);
 
-                    if (actionSubKey != null)
+                    if (applicationSubKey != null)
                     {
-                        actionSubKey.SetValue(key, stringValue);
+                        applicationSubKey.SetValue(key, stringValue);
                     }
                 }
             }
