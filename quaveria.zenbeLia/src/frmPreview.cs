@@ -42,11 +42,11 @@ namespace quaveria.zenbeLia
 			try
 			{
 				this._ImageStream = new FileStream(this._PreviewImage.FullName, FileMode.Open, FileAccess.Read);
-				Image i = Image.FromStream(this._ImageStream);
-				this.BackgroundImage = i;
+				Image image = Image.FromStream(this._ImageStream);
+				this.BackgroundImage = image;
 				// The client area takes the image's size, e.g. 640x480, in place of the 256x174
 				// set by InitializeComponent.
-				this.ClientSize = i.Size;
+				this.ClientSize = image.Size;
 			}
 			catch (Exception ex)
 			{
