@@ -21,7 +21,7 @@ namespace quaveria.zenbeLia
 		private System.Windows.Forms.TabPage WebGalleryTab;
 		private System.Windows.Forms.TabPage NavigationTab;
 		private System.Windows.Forms.TabPage ThumbnailsTableTab;
-		private System.Windows.Forms.GroupBox grpFonts;
+		private System.Windows.Forms.GroupBox grpPageText;
 		private System.Windows.Forms.Label label4;
 		private System.Windows.Forms.TextBox txtThumbnailCaption;
 		private System.Windows.Forms.Label label3;
@@ -144,7 +144,7 @@ namespace quaveria.zenbeLia
 			this.tabs = new System.Windows.Forms.TabControl();
 			this.WebGalleryTab = new System.Windows.Forms.TabPage();
 			this.lblMacro = new System.Windows.Forms.Label();
-			this.grpFonts = new System.Windows.Forms.GroupBox();
+			this.grpPageText = new System.Windows.Forms.GroupBox();
 			this.pictureBox1 = new System.Windows.Forms.PictureBox();
 			this.txtAltText = new System.Windows.Forms.TextBox();
 			this.txtPageTitle = new System.Windows.Forms.TextBox();
@@ -219,7 +219,7 @@ namespace quaveria.zenbeLia
 			this.lblCSSEfx = new System.Windows.Forms.Label();
 			this.tabs.SuspendLayout();
 			this.WebGalleryTab.SuspendLayout();
-			this.grpFonts.SuspendLayout();
+			this.grpPageText.SuspendLayout();
 			this.ThumbnailsTableTab.SuspendLayout();
 			this.grpTable.SuspendLayout();
 			this.BackgroundTab.SuspendLayout();
@@ -287,7 +287,7 @@ namespace quaveria.zenbeLia
 			// 
 			this.WebGalleryTab.BackColor = System.Drawing.SystemColors.ControlLightLight;
 			this.WebGalleryTab.Controls.Add(this.lblMacro);
-			this.WebGalleryTab.Controls.Add(this.grpFonts);
+			this.WebGalleryTab.Controls.Add(this.grpPageText);
 			this.WebGalleryTab.Location = new System.Drawing.Point(4, 25);
 			this.WebGalleryTab.Name = "WebGalleryTab";
 			this.WebGalleryTab.Size = new System.Drawing.Size(408, 235);
@@ -308,26 +308,26 @@ namespace quaveria.zenbeLia
 				"ion, [FilenameExt] = Source image filename with extension.";
 			this.lblMacro.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
-			// grpFonts
+			// grpPageText
 			// 
-			this.grpFonts.BackColor = System.Drawing.SystemColors.ControlLightLight;
-			this.grpFonts.Controls.Add(this.pictureBox1);
-			this.grpFonts.Controls.Add(this.txtAltText);
-			this.grpFonts.Controls.Add(this.txtPageTitle);
-			this.grpFonts.Controls.Add(this.label4);
-			this.grpFonts.Controls.Add(this.txtThumbnailCaption);
-			this.grpFonts.Controls.Add(this.label3);
-			this.grpFonts.Controls.Add(this.txtImagePageTitle);
-			this.grpFonts.Controls.Add(this.label2);
-			this.grpFonts.Controls.Add(this.label1);
-			this.grpFonts.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.grpFonts.ForeColor = System.Drawing.Color.Black;
-			this.grpFonts.Location = new System.Drawing.Point(16, 16);
-			this.grpFonts.Name = "grpFonts";
-			this.grpFonts.Size = new System.Drawing.Size(376, 136);
-			this.grpFonts.TabIndex = 2;
-			this.grpFonts.TabStop = false;
-			this.grpFonts.Text = "Page Text";
+			this.grpPageText.BackColor = System.Drawing.SystemColors.ControlLightLight;
+			this.grpPageText.Controls.Add(this.pictureBox1);
+			this.grpPageText.Controls.Add(this.txtAltText);
+			this.grpPageText.Controls.Add(this.txtPageTitle);
+			this.grpPageText.Controls.Add(this.label4);
+			this.grpPageText.Controls.Add(this.txtThumbnailCaption);
+			this.grpPageText.Controls.Add(this.label3);
+			this.grpPageText.Controls.Add(this.txtImagePageTitle);
+			this.grpPageText.Controls.Add(this.label2);
+			this.grpPageText.Controls.Add(this.label1);
+			this.grpPageText.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.grpPageText.ForeColor = System.Drawing.Color.Black;
+			this.grpPageText.Location = new System.Drawing.Point(16, 16);
+			this.grpPageText.Name = "grpPageText";
+			this.grpPageText.Size = new System.Drawing.Size(376, 136);
+			this.grpPageText.TabIndex = 2;
+			this.grpPageText.TabStop = false;
+			this.grpPageText.Text = "Page Text";
 			// 
 			// pictureBox1
 			// 
@@ -1053,7 +1053,7 @@ namespace quaveria.zenbeLia
 			this.Load += new System.EventHandler(this.frmTemplate_Load);
 			this.tabs.ResumeLayout(false);
 			this.WebGalleryTab.ResumeLayout(false);
-			this.grpFonts.ResumeLayout(false);
+			this.grpPageText.ResumeLayout(false);
 			this.ThumbnailsTableTab.ResumeLayout(false);
 			this.grpTable.ResumeLayout(false);
 			this.BackgroundTab.ResumeLayout(false);
