@@ -1188,9 +1188,7 @@ namespace quaveria.zenbeLia
 				style |= FontStyle.Underline;
 			}
 
-			float fontSize = (float)info.PointSize;
-			Font font = new Font(info.Family, fontSize, style, GraphicsUnit.Point);
-			return font;
+			return new Font(info.Family, info.PointSize, style, GraphicsUnit.Point);
 		}
 
 		private void frmTemplate_Load(object sender, System.EventArgs e)
