@@ -1336,27 +1336,27 @@ namespace quaveria.zenbeLia
 		private void UpdateProfileWithFonts()
 		{
 			FontInfo info;
-			System.Windows.Forms.FontDialog font;
-			System.Windows.Forms.ColorDialog clr;
-			font = TitleFontDialog;
-			clr = TitleColour;
+			System.Windows.Forms.FontDialog fontDialog;
+			System.Windows.Forms.ColorDialog colourDialog;
+			fontDialog = TitleFontDialog;
+			colourDialog = TitleColour;
 
-			info = new FontInfo(font.Font.FontFamily.Name, font.Font.SizeInPoints, font.Font.Bold, font.Font.Italic, font.Font.Underline, clr.Color);
+			info = new FontInfo(fontDialog.Font.FontFamily.Name, fontDialog.Font.SizeInPoints, fontDialog.Font.Bold, fontDialog.Font.Italic, fontDialog.Font.Underline, colourDialog.Color);
 			_EditProfile.HtmlInfo.TitleFont = info;
 
-			font = BodyFontDialog;
-			clr = BodyColour;
-			info = new FontInfo(font.Font.FontFamily.Name, font.Font.SizeInPoints, font.Font.Bold, font.Font.Italic, font.Font.Underline, clr.Color);
+			fontDialog = BodyFontDialog;
+			colourDialog = BodyColour;
+			info = new FontInfo(fontDialog.Font.FontFamily.Name, fontDialog.Font.SizeInPoints, fontDialog.Font.Bold, fontDialog.Font.Italic, fontDialog.Font.Underline, colourDialog.Color);
 			_EditProfile.HtmlInfo.BodyFont = info;
 
-			font = CellFontDialog;
-			clr = CellColour;
-			info = new FontInfo(font.Font.FontFamily.Name, font.Font.SizeInPoints, font.Font.Bold, font.Font.Italic, font.Font.Underline, clr.Color);
+			fontDialog = CellFontDialog;
+			colourDialog = CellColour;
+			info = new FontInfo(fontDialog.Font.FontFamily.Name, fontDialog.Font.SizeInPoints, fontDialog.Font.Bold, fontDialog.Font.Italic, fontDialog.Font.Underline, colourDialog.Color);
 			_EditProfile.HtmlInfo.CellFont = info;
 
-			font = LinkFontDialog;
-			clr = LinkColour;
-			info = new FontInfo(font.Font.FontFamily.Name, font.Font.SizeInPoints, font.Font.Bold, font.Font.Italic, font.Font.Underline, clr.Color);
+			fontDialog = LinkFontDialog;
+			colourDialog = LinkColour;
+			info = new FontInfo(fontDialog.Font.FontFamily.Name, fontDialog.Font.SizeInPoints, fontDialog.Font.Bold, fontDialog.Font.Italic, fontDialog.Font.Underline, colourDialog.Color);
 			_EditProfile.HtmlInfo.LinkFont = info;
 		}
 
