@@ -1318,7 +1318,6 @@ namespace quaveria.zenbeLia
 		private void UpdateProfileWithOthers()
 		{
 			_EditProfile.HtmlInfo.PageTitle = txtPageTitle.Text.Trim();
-			_EditProfile.HtmlInfo.PageTitle = txtPageTitle.Text.Trim();
 			_EditProfile.HtmlInfo.BigPageText = txtImagePageTitle.Text.Trim();
 			_EditProfile.HtmlInfo.ThumbText = txtThumbnailCaption.Text.Trim();
 			_EditProfile.HtmlInfo.AltText = txtAltText.Text.Trim();
