@@ -243,11 +243,11 @@ namespace quaveria.zenbeLia
 
 			// The background attribute is added only when a background image is set, and its value
 			// is HTML-encoded.
-			string pathGenerateIndexPage = this._HtmlInfo.BackgroundImageFilename;
-			if((pathGenerateIndexPage!=null)&&(pathGenerateIndexPage.Trim()!=string.Empty))
+			string backgroundImage = this._HtmlInfo.BackgroundImageFilename;
+			if((backgroundImage!=null)&&(backgroundImage.Trim()!=string.Empty))
 			{
 				bgProperties.Append(" background=\"");
-				bgProperties.Append(System.Web.HttpUtility.HtmlEncode(pathGenerateIndexPage));
+				bgProperties.Append(System.Web.HttpUtility.HtmlEncode(backgroundImage));
 				bgProperties.Append("\" ");
 			}
 
@@ -547,11 +547,11 @@ namespace quaveria.zenbeLia
 			bgProperties.Append(HtmlGenerator.GetHtmlColourCode(this._HtmlInfo.BackgroundColour));
 			bgProperties.Append("\"");
 
-			string pathCreateImagePage = this._HtmlInfo.BackgroundImageFilename;
-			if((pathCreateImagePage!=null)&&(pathCreateImagePage.Trim()!=string.Empty))
+			string backgroundImage = this._HtmlInfo.BackgroundImageFilename;
+			if((backgroundImage!=null)&&(backgroundImage.Trim()!=string.Empty))
 			{
 				bgProperties.Append(" background=\"");
-				bgProperties.Append(System.Web.HttpUtility.HtmlEncode(pathCreateImagePage));
+				bgProperties.Append(System.Web.HttpUtility.HtmlEncode(backgroundImage));
 				bgProperties.Append("\" ");
 			}
 
