@@ -318,7 +318,7 @@ namespace quaveria.zenbeLia
 			htmlTemplate = htmlTemplate.Replace(SUB_TITLE,this._HtmlInfo.PageTitle);
 			htmlTemplate = htmlTemplate.Replace(SUB_THUMBNAILS,innerTable);
 			htmlTemplate = htmlTemplate.Replace(SUB_STYLES,fonts.ToString());
-			htmlTemplate = htmlTemplate.Replace(SUB_NAVIGATION,pageNav.ToString());
+			htmlTemplate = htmlTemplate.Replace(SUB_NAVIGATION,pageNav);
 					
 			//Perform dynamic substitutions on the HTML template
 			htmlTemplate = this.DoDynamicSubstitutions(htmlTemplate);
@@ -447,8 +447,7 @@ namespace quaveria.zenbeLia
 				{
 					//first
 					navigation.Append("<a href=\"");
-                    string fn0 = System.Web.HttpUtility.HtmlEncode(((RenderItemInfo)renderData[0]).SourceFileInfo.Name.Replace(".",string.Empty));
-					navigation.Append(fn0);
+					navigation.Append(System.Web.HttpUtility.HtmlEncode(((RenderItemInfo)renderData[0]).SourceFileInfo.Name.Replace(".",string.Empty)));
 					navigation.Append(".html\">");
 					navigation.Append(this._HtmlInfo.FirstLink);
 					navigation.Append("</a>");
@@ -458,8 +457,7 @@ namespace quaveria.zenbeLia
 				{
 					//prev
 					navigation.Append("<a href=\"");
-                    string fn1 = System.Web.HttpUtility.HtmlEncode(((RenderItemInfo)renderData[curindex-1]).SourceFileInfo.Name.Replace(".",string.Empty));
-					navigation.Append(fn1);
+					navigation.Append(System.Web.HttpUtility.HtmlEncode(((RenderItemInfo)renderData[curindex-1]).SourceFileInfo.Name.Replace(".",string.Empty)));
 					navigation.Append(".html");
 					navigation.Append("\">");
 					navigation.Append(this._HtmlInfo.PreviousLink);
@@ -481,8 +479,7 @@ namespace quaveria.zenbeLia
 				{
 					//next
 					navigation.Append("<a href=\"");
-                    string fn2 = System.Web.HttpUtility.HtmlEncode(((RenderItemInfo)renderData[curindex+1]).SourceFileInfo.Name.Replace(".",string.Empty));
-					navigation.Append(fn2);
+					navigation.Append(System.Web.HttpUtility.HtmlEncode(((RenderItemInfo)renderData[curindex+1]).SourceFileInfo.Name.Replace(".",string.Empty)));
 					navigation.Append(".html");
 					navigation.Append("\">");
 					navigation.Append(this._HtmlInfo.NextLink);
@@ -494,8 +491,7 @@ namespace quaveria.zenbeLia
 					//last
 					// - 1 because indexes are zero-based
 					navigation.Append("<a href=\"");
-                    string fn3 = System.Web.HttpUtility.HtmlEncode(((RenderItemInfo)renderData[_HtmlInfo.BatchNumberOfThumbs-1]).SourceFileInfo.Name.Replace(".",string.Empty));
-					navigation.Append(fn3);
+					navigation.Append(System.Web.HttpUtility.HtmlEncode(((RenderItemInfo)renderData[_HtmlInfo.BatchNumberOfThumbs-1]).SourceFileInfo.Name.Replace(".",string.Empty)));
 					navigation.Append(".html");
 					navigation.Append("\">");
 					navigation.Append(this._HtmlInfo.LastLink);
@@ -685,8 +681,7 @@ namespace quaveria.zenbeLia
 						}
 						else
 						{
-							ArrayList al = (ArrayList)imageDataList;
-							info = (RenderItemInfo)al[startIndex + feederIndex];
+							info = (RenderItemInfo)imageDataList[startIndex + feederIndex];
 
 							//If we got this far the output html file should be there
 							sb.Append("\t\t<td align=\"center\">");
@@ -695,8 +690,7 @@ namespace quaveria.zenbeLia
 							sb.Append("\" href=\"");
 							// The link target uses the same dot-stripped name that
 							// GenerateImagePage writes.
-							string fn = info.SourceFileInfo.Name.Replace(".",string.Empty);
-							sb.Append(fn);
+							sb.Append(info.SourceFileInfo.Name.Replace(".",string.Empty));
 							sb.Append(".html\">");
 							sb.Append("<img src=\"");
                             sb.Append(System.Web.HttpUtility.HtmlEncode(info.ThumbFileInfo.Name));
@@ -732,8 +726,7 @@ namespace quaveria.zenbeLia
                         // still have some images fill into cell
 						else
 						{
-							ArrayList al = (ArrayList)imageDataList;
-							info = (RenderItemInfo)al[startIndex + feederIndex];
+							info = (RenderItemInfo)imageDataList[startIndex + feederIndex];
 
 							sb.Append("\t\t<td align=\"center\">");
                             // Captions pass ThumbText through the per-image substitutions with the
