@@ -75,7 +75,7 @@ namespace quaveria.zenbeLia
         /// <summary>
         /// Path of plugin folder used in moving operations
         /// </summary>
-        protected string _PluginPath = AppDomain.CurrentDomain.BaseDirectory + "\\" + "Plugins";
+        protected string _PluginPath = AppDomain.CurrentDomain.BaseDirectory + "\\" + Globals.PLUGINS_DIRECTORY;
 
         /// <summary>
         /// Profile being edited
@@ -314,17 +314,17 @@ namespace quaveria.zenbeLia
                 // This is a list of all the plugins that exist on disk mapped to what happens to
                 // be in the profile, so they will need to be mapped into a list with active plugins
                 // up top and non-active plugins arranged systematically below the others
-                foreach(FileInfo t in plugins.GetFiles("*.dll"))
+                foreach(FileInfo dll in plugins.GetFiles("*.dll"))
                 {
                     // Create an object and populate it with default plugin info
                     EffectObject nep        = new EffectObject();
-                    nep.EffectAssembly      = t.Name;
+                    nep.EffectAssembly      = dll.Name;
                     nep.Pending             = false;
                     nep.Enabled             = false;
                     // By convention the engine class is named after the file: "Blur.dll" is loaded
                     // as type "Blur.Engine". An assembly without a type of that name fails to load
                     // and is skipped by the catch below.
-                    nep.EffectClassName     = Path.GetFileNameWithoutExtension(t.FullName) + "." + "Engine";
+                    nep.EffectClassName     = Path.GetFileNameWithoutExtension(dll.FullName) + ".Engine";
 
                     // Retrieve a handle to the plugin's main engine class
                     ITNPlugin tmpPlugin     = null;
@@ -334,9 +334,8 @@ namespace quaveria.zenbeLia
                     try
                     {
                         // Load the plugin object instance into our local formats
-                        object o                = AppDomain.CurrentDomain.CreateInstanceFromAndUnwrap(_PluginPath + "\\" + 
+                        tmpPlugin               = (ITNPlugin) AppDomain.CurrentDomain.CreateInstanceFromAndUnwrap(_PluginPath + "\\" + 
                                                     nep.EffectAssembly, nep.EffectClassName);
-                        tmpPlugin               = (ITNPlugin) o;
 
                         // We got the instance, get the plugin config from it
                         nep.VersionInfo         = tmpPlugin.GetVersion();
@@ -350,9 +349,9 @@ namespace quaveria.zenbeLia
                             // A plugin already in the profile keeps its saved parameters and
                             // enabled state. Only plugins new to this profile get the defaults
                             // from GetParameters.
-                            EffectObject t2     = (EffectObject) epl[p];
-                            nep.Parameters      = t2.Parameters;
-                            nep.Enabled         = t2.Enabled;
+                            EffectObject saved  = (EffectObject) epl[p];
+                            nep.Parameters      = saved.Parameters;
+                            nep.Enabled         = saved.Enabled;
                         }
                         else
                         {
@@ -406,8 +405,8 @@ namespace quaveria.zenbeLia
                 {
                     // Get this plugin in the array
                     TreeNode t  = (TreeNode) _NodeArray[i];
-                    EffectObject e1 = (EffectObject)t.Tag;
-                    if (e1.Equals(tmpEpl[0]))
+                    EffectObject eo = (EffectObject)t.Tag;
+                    if (eo.Equals(tmpEpl[0]))
                     {
                         // Add this plugin to the tree
                         tv.Nodes.Add(t);
@@ -621,7 +620,7 @@ namespace quaveria.zenbeLia
             if (this.bLoaded)
             {
                 // Inhibit selany further activity until this changed is handled
-                bool b              = bLoaded;
+                bool wasLoaded      = bLoaded;
                 bLoaded             = false;
 
                 // Get the EffectObject being referenced
@@ -629,7 +628,7 @@ namespace quaveria.zenbeLia
                 _PrevSelected       = nd;
 
                 // Restore inhibit flag
-                bLoaded             = b;
+                bLoaded             = wasLoaded;
 
                 // Wipe out the plugin config panel
                 if (_CurrentConfig != null)
@@ -644,9 +643,8 @@ namespace quaveria.zenbeLia
                 }
 
                 // Load the plugin object instance into our local format
-                object o                = AppDomain.CurrentDomain.CreateInstanceFromAndUnwrap(_PluginPath + "\\" + 
+                _CurrentPlugin          = (ITNPlugin) AppDomain.CurrentDomain.CreateInstanceFromAndUnwrap(_PluginPath + "\\" + 
                                             eo.EffectAssembly, eo.EffectClassName);
-                _CurrentPlugin          = (ITNPlugin) o;
 
                 // reinitialize the parameters to revert DirectCast transformations
                 ArrayList al            = _EditProfile.EffectsChain;
@@ -658,9 +656,9 @@ namespace quaveria.zenbeLia
                 // We got one, copy it into temp
                 if (p > -1)
                 {
-                    EffectObject e1     = (EffectObject) al[p];
-                    eo.Parameters       = e1.Parameters;
-                    eo.Enabled          = e1.Enabled;
+                    EffectObject saved  = (EffectObject) al[p];
+                    eo.Parameters       = saved.Parameters;
+                    eo.Enabled          = saved.Enabled;
                     _CurrentPlugin.SetParameters(eo.Parameters);
                 }
 
@@ -736,20 +734,20 @@ namespace quaveria.zenbeLia
                         this.Refresh();
                         int x               = targetNode.Bounds.Left-halfNodeLength;
                         int xMax            = tv.Width-4;
-                        Point[] p           = new Point[] {new Point(x,targetNode.Bounds.Top - 4),
+                        Point[] leftArrow   = new Point[] {new Point(x,targetNode.Bounds.Top - 4),
                                                           new Point(x,targetNode.Bounds.Top + 4),
                                                           new Point(x+4,targetNode.Bounds.Y), 
                                                           new Point(x+4,targetNode.Bounds.Top - 1),
                                                           new Point(x,targetNode.Bounds.Top - 5)};
-                        Point[] p1          = new Point[] {new Point(xMax,targetNode.Bounds.Top - 4),
+                        Point[] rightArrow  = new Point[] {new Point(xMax,targetNode.Bounds.Top - 4),
                                                           new Point(xMax,targetNode.Bounds.Top + 4),
                                                           new Point(xMax-4,targetNode.Bounds.Y), 
                                                           new Point(xMax-4,targetNode.Bounds.Top - 1),
                                                           new Point(xMax,targetNode.Bounds.Top - 5)};
                         // Two small arrowheads at the tree edges plus a 2-pixel line across mark
                         // the insertion row.
-                        g.FillPolygon(Brushes.Black, p);
-                        g.FillPolygon(Brushes.Black, p1);
+                        g.FillPolygon(Brushes.Black, leftArrow);
+                        g.FillPolygon(Brushes.Black, rightArrow);
                         g.DrawLine(new Pen(Color.Black, 2), new Point(x, targetNode.Bounds.Top), new Point(xMax, targetNode.Bounds.Top));
                     }
                     else 
@@ -801,18 +799,18 @@ namespace quaveria.zenbeLia
                         else x              = targetNode.Bounds.Left-halfNodeLength;
                         int xMax            = tv.Width-4;
 
-                        Point[] p           = new Point[] {new Point(x,targetNode.Bounds.Bottom-4), 
+                        Point[] leftArrow   = new Point[] {new Point(x,targetNode.Bounds.Bottom-4), 
                                                           new Point(x,targetNode.Bounds.Bottom+4),
                                                           new Point(x+4,targetNode.Bounds.Bottom), 
                                                           new Point(x+4,targetNode.Bounds.Bottom-1),
                                                           new Point(x,targetNode.Bounds.Bottom-5)};
-                        Point[] p1          = new Point[] {new Point(xMax,targetNode.Bounds.Bottom-4), 
+                        Point[] rightArrow  = new Point[] {new Point(xMax,targetNode.Bounds.Bottom-4), 
                                                           new Point(xMax,targetNode.Bounds.Bottom+4),
                                                           new Point(xMax-4,targetNode.Bounds.Bottom), 
                                                           new Point(xMax-4,targetNode.Bounds.Bottom-1),
                                                           new Point(xMax,targetNode.Bounds.Bottom-5)};
-                        g.FillPolygon(Brushes.Black, p);
-                        g.FillPolygon(Brushes.Black, p1);
+                        g.FillPolygon(Brushes.Black, leftArrow);
+                        g.FillPolygon(Brushes.Black, rightArrow);
                         g.DrawLine(new Pen(Color.Black, 2), new Point(x, targetNode.Bounds.Bottom), 
                             new Point(xMax, targetNode.Bounds.Bottom));                         
                     }
@@ -872,8 +870,8 @@ namespace quaveria.zenbeLia
                         // order they are shown.
                         foreach (TreeNode t in tv.Nodes)
                         {
-                            EffectObject eo1= (EffectObject) t.Tag;
-                            if (eo1.Enabled) al.Add(eo1);
+                            EffectObject nodeEffect = (EffectObject) t.Tag;
+                            if (nodeEffect.Enabled) al.Add(nodeEffect);
                         }
                         this._EditProfile.EffectsChain = al;
 
