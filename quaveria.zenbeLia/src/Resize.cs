@@ -97,12 +97,10 @@ namespace quaveria.zenbeLia
 				}
 			}
 
-			int X = (int)Math.Round(ow * ratio,0);
-			int Y = (int)Math.Round(oh * ratio,0);
+			int destWidth = (int)Math.Round(ow * ratio,0);
+			int destHeight = (int)Math.Round(oh * ratio,0);
 
-			ProcessDimentions dimentions = new ProcessDimentions(new Rectangle(oX, oY, ow, oh), new Rectangle(dX, dY, X, Y));
-		
-			return dimentions;
+			return new ProcessDimentions(new Rectangle(oX, oY, ow, oh), new Rectangle(dX, dY, destWidth, destHeight));
 		}
 
 		public static ProcessDimentions FixedSize(Rectangle source, int Width, int Height)
@@ -134,12 +132,10 @@ namespace quaveria.zenbeLia
 				dY = (int)Math.Round((Height - oh * ratio) / 2,0);
 			}
 
-			int X = (int)Math.Round(ow * ratio,0);
-			int Y = (int)Math.Round(oh * ratio,0);
+			int destWidth = (int)Math.Round(ow * ratio,0);
+			int destHeight = (int)Math.Round(oh * ratio,0);
 
-			ProcessDimentions dimentions = new ProcessDimentions(new Rectangle(oX, oY, ow, oh), new Rectangle(dX, dY, X, Y));
-		
-			return dimentions;
+			return new ProcessDimentions(new Rectangle(oX, oY, ow, oh), new Rectangle(dX, dY, destWidth, destHeight));
 		
 		}
 		
@@ -169,12 +165,10 @@ namespace quaveria.zenbeLia
 					ratio = (float)Size / (float)oh;
 					break;
 			}
-			int X = (int)Math.Round(ow * ratio,0);
-			int Y = (int)Math.Round(oh * ratio,0);
+			int destWidth = (int)Math.Round(ow * ratio,0);
+			int destHeight = (int)Math.Round(oh * ratio,0);
 
-			ProcessDimentions dimentions = new ProcessDimentions(new Rectangle(oX, oY, ow, oh), new Rectangle(dX, dY, X, Y));
-
-			return dimentions;
+			return new ProcessDimentions(new Rectangle(oX, oY, ow, oh), new Rectangle(dX, dY, destWidth, destHeight));
 		}
 
 		public enum AnchorPosition
