@@ -1,14 +1,14 @@
 /*
  * Writes a bitmap to a stream in a chosen format: JPEG through the system JPEG encoder with an
  * explicit quality parameter, GIF and PNG either directly or after a colour-reduced copy from
- * OctreeQuantiser, and any other format directly. Every save runs under one static lock, so calls
+ * OctreeQuantizer, and any other format directly. Every save runs under one static lock, so calls
  * from several threads run one at a time.
  */
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using OctreeQuantiser = ImageProcessor.Imaging.Quantizers.OctreeQuantizer;
+using ImageProcessor.Imaging.Quantizers;
 
 namespace quaveria.zenbeLia
 {
@@ -48,15 +48,15 @@ namespace quaveria.zenbeLia
                 {
                     if (UseOcttreeGif)
                     {
-                        OctreeQuantiser reducer = new OctreeQuantiser(255, 8);
+                        OctreeQuantizer reducer = new OctreeQuantizer(255, 8);
                         // The reduced copy is a new bitmap, disposed once written; the input
                         // bitmap is left as it was.
-                        using (Bitmap bm2 = reducer.Quantize(bm))
+                        using (Bitmap quantized = reducer.Quantize(bm))
                         {
                             // Copies the source DPI so the saved file keeps the original
                             // resolution instead of the new bitmap's default.
-                            bm2.SetResolution(bm.HorizontalResolution, bm.VerticalResolution);
-                            bm2.Save(s, Format);
+                            quantized.SetResolution(bm.HorizontalResolution, bm.VerticalResolution);
+                            quantized.Save(s, Format);
                             return;
                         }
                     }
@@ -67,11 +67,11 @@ namespace quaveria.zenbeLia
                 {
                     if (UseOcttreePng)
                     {
-                        OctreeQuantiser reducer = new OctreeQuantiser(255, 8);
-                        using (Bitmap bm2 = reducer.Quantize(bm))
+                        OctreeQuantizer reducer = new OctreeQuantizer(255, 8);
+                        using (Bitmap quantized = reducer.Quantize(bm))
                         {
-                            bm2.SetResolution(bm.HorizontalResolution, bm.VerticalResolution);
-                            bm2.Save(s, Format);
+                            quantized.SetResolution(bm.HorizontalResolution, bm.VerticalResolution);
+                            quantized.Save(s, Format);
                             return;
                         }
                     }
