@@ -81,13 +81,13 @@ namespace quaveria.zenbeLia
 			g.Dispose();
 
 			// update the EXIF orientation flag to Straight
-			int oi = Array.IndexOf(propIdList, EXIF_ORIENTATION);
-			if(oi > -1) 
+			int orientationIndex = Array.IndexOf(propIdList, EXIF_ORIENTATION);
+			if(orientationIndex > -1) 
 			{
 				// propIdList must list the ids in the same order as props, because its index is
 				// used on props.
-				PropertyItem p = props[oi];
-				p.Value = BitConverter.GetBytes((int) 1);
+				PropertyItem p = props[orientationIndex];
+				p.Value = BitConverter.GetBytes((int) ExifOrientation.Straight);
 				updatedItem = p;
 			}
 
