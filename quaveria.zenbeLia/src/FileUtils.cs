@@ -70,7 +70,7 @@ namespace quaveria.zenbeLia
                         { 
                             increment++; 
                         }
-                        sb.Append("" + String.Format("{0:00000}", increment));
+                        sb.Append(String.Format("{0:00000}", increment));
                         sb.Append(Globals.CurrentProfile.SaveFormat.FileType.FileExtention);
                         newName = sb.ToString();
                         break;
