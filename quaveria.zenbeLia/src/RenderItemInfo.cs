@@ -111,9 +111,9 @@ namespace quaveria.zenbeLia
             {
                 if (obj.GetType() == typeof(RenderItemInfo))
                 {
-                    RenderItemInfo ri2 = (RenderItemInfo)obj;
+                    RenderItemInfo other = (RenderItemInfo)obj;
 
-                    return this._SourceFileInfo.FullName == ri2._SourceFileInfo.FullName;
+                    return this._SourceFileInfo.FullName == other._SourceFileInfo.FullName;
                 }
             }
 
