@@ -20,7 +20,7 @@ namespace quaveria.zenbeLia
 		/// Raised once per Render call with the outcome and how many files were written; the number
 		/// is 0 when the outer catch fires.
 		/// </summary>
-		internal delegate void RenderCompletedHandler(RendererResult rendererResult, int number);
+		internal delegate void RenderCompletedHandler(RendererResult rendererResult, int renderedCount);
 		internal event RenderCompletedHandler RenderComplete;
 
 		/// <summary>
