@@ -115,14 +115,14 @@ namespace quaveria.zenbeLia
 			ErrorBox(ex.Message);
 		}
 
-		internal static void ErrorBox(string ex)
+		internal static void ErrorBox(string details)
 		{
-			MessageBox.Show("There seems to be a problem with the options you have entered.\r\nPlease recheck the values you have entered or selected.\r\n\r\nAdditional Information: "+ex,"Error",MessageBoxButtons.OK,MessageBoxIcon.Error);
+			MessageBox.Show("There seems to be a problem with the options you have entered.\r\nPlease recheck the values you have entered or selected.\r\n\r\nAdditional Information: "+details,"Error",MessageBoxButtons.OK,MessageBoxIcon.Error);
 		}
 
-		internal static void ErrorBox(string text,string ex)
+		internal static void ErrorBox(string text,string details)
 		{
-			MessageBox.Show(text+"\r\n\r\nAdditional Information: "+ex,"Error",MessageBoxButtons.OK,MessageBoxIcon.Error);
+			MessageBox.Show(text+"\r\n\r\nAdditional Information: "+details,"Error",MessageBoxButtons.OK,MessageBoxIcon.Error);
 		}
 
 		#endregion
