@@ -183,13 +183,13 @@ namespace quaveria.zenbeLia
 	
 		internal static bool SaveGlobalProfile(string filename)
 		{
-			FileStream pro = null;
+			FileStream stream = null;
 			try 
 			{
-				pro = File.Create(filename);
+				stream = File.Create(filename);
 
-				BinaryFormatter b = new BinaryFormatter();
-				b.Serialize(pro,Globals.CurrentProfile);
+				BinaryFormatter formatter = new BinaryFormatter();
+				formatter.Serialize(stream,Globals.CurrentProfile);
 			}
 			catch (Exception ex)
 			{
@@ -199,7 +199,7 @@ namespace quaveria.zenbeLia
 
 			finally 
 			{
-				if (pro!=null) {pro.Close();}
+				if (stream!=null) {stream.Close();}
 			}
 
 			return true;
@@ -240,16 +240,14 @@ namespace quaveria.zenbeLia
 
 		internal static bool ReadGlobalProfile(string filename)
 		{
-			System.IO.Stream pro = null;
+			System.IO.Stream stream = null;
 			try 
 			{	
-				pro = File.OpenRead(filename);
+				stream = File.OpenRead(filename);
 
-				BinaryFormatter b = new BinaryFormatter();
-				b.Binder = new ProfileBinder();
-				Profile p = (Profile)b.Deserialize(pro);
-
-				Globals.CurrentProfile = p;
+				BinaryFormatter formatter = new BinaryFormatter();
+				formatter.Binder = new ProfileBinder();
+				Globals.CurrentProfile = (Profile)formatter.Deserialize(stream);
 				Globals.CurrentProfileName = Path.GetFileNameWithoutExtension(filename);
 			}
 			catch (Exception ex)
@@ -260,7 +258,7 @@ namespace quaveria.zenbeLia
 
 			finally 
 			{
-				if (pro!=null) {pro.Close();}
+				if (stream!=null) {stream.Close();}
 			}
 
 			return true;
@@ -382,8 +380,8 @@ namespace quaveria.zenbeLia
 		{
 			if (Globals._Tips.Count>0)
 			{
-				Random r = new Random();
-				Globals.CurrentTip=(Tip)Globals._Tips[r.Next(Globals._Tips.Count)];
+				Random random = new Random();
+				Globals.CurrentTip=(Tip)Globals._Tips[random.Next(Globals._Tips.Count)];
 			}
 			else
 			{
