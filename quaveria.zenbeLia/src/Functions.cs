@@ -391,24 +391,22 @@ namespace quaveria.zenbeLia
 
 		internal static md2Plugin_Interface.ITNPlugin GetPluginInstance(EffectObject ef)
 		{
-			object workerAssembly=null;
 			string filePath;
-			md2Plugin_Interface.ITNPlugin HE = null;
+			md2Plugin_Interface.ITNPlugin plugin = null;
 
 			try
 			{
-				//Load the assembly and parameters into the HE interface
+				//Load the assembly and parameters into the plugin interface
 				filePath = AppDomain.CurrentDomain.BaseDirectory+@"\"+Globals.PLUGINS_DIRECTORY+@"\"+ef.EffectAssembly;
-				workerAssembly = AppDomain.CurrentDomain.CreateInstanceFromAndUnwrap(filePath, ef.EffectClassName);
-				HE = (md2Plugin_Interface.ITNPlugin)workerAssembly;
-				HE.SetParameters(ef.Parameters);
+				plugin = (md2Plugin_Interface.ITNPlugin)AppDomain.CurrentDomain.CreateInstanceFromAndUnwrap(filePath, ef.EffectClassName);
+				plugin.SetParameters(ef.Parameters);
 			}
 			catch
 			{
 				throw new Exception(@"Could not load plugin '"+ef.VersionInfo[2]+@"' as specified in your current profile. Please check for the correct DLL in the Plugins folder.");
 			}
 
-			return HE;
+			return plugin;
 		}
 
 		internal static HybridDictionary ReadRotationFile(DirectoryInfo sourceDirectory)
