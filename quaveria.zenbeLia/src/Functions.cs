@@ -365,7 +365,7 @@ namespace quaveria.zenbeLia
 				foreach (XmlNode node in tips)
 				{
 					Tip tip = new Tip();
-					tip.Short = node.Attributes[0].Value.ToString();
+					tip.Short = node.Attributes[0].Value;
 					tip.Long = node.InnerText;
 					Globals._Tips.Add(tip);
 				}
@@ -495,7 +495,7 @@ namespace quaveria.zenbeLia
 
 		public const int FTP_TIMEOUT_SECONDS = 15;
 
-		public enum ProcessType:byte {Thumbnails=(byte)0,WebGallery=(byte)1}
+		public enum ProcessType:byte {Thumbnails=0,WebGallery=1}
 
 		static Globals()
 		{
