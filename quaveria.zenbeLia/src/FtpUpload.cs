@@ -31,7 +31,7 @@ namespace quaveria.zenbeLia
 			this._LocalDirectory = Globals.Renderer.DestinationDirectory;
 			// The connection is set up here but not opened until an upload starts.
 			this._FtpClient = new FtpClient(this._FtpInfo.Server, this._FtpInfo.Username,
-				this._FtpInfo.Password, FtpUpload.TIMEOUT_VALUE, this._FtpInfo.Port);
+				this._FtpInfo.Password, Globals.FTP_TIMEOUT_SECONDS, this._FtpInfo.Port);
 		}// constructor FtpUpload(info)
 
 		#region Uploaded event
@@ -117,10 +117,6 @@ namespace quaveria.zenbeLia
 				return;
 			}
 		}// UploadOutputDirectory()
-		#endregion
-
-		#region Filed
-		private const int TIMEOUT_VALUE = 15;
 		#endregion
 	}// class FtpUpload
 }// namespace quaveria.zenbeLia
