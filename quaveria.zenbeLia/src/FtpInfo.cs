@@ -33,10 +33,7 @@ namespace quaveria.zenbeLia
 
 		public object Clone()
 		{
-			FtpInfo info = 
-				new FtpInfo(Server, Port, Username, Password, RemotePath, Enabled);
-
-			return info;
+			return new FtpInfo(Server, Port, Username, Password, RemotePath, Enabled);
 		}
 	}
 }
