@@ -173,8 +173,7 @@ namespace quaveria.zenbeLia
 					// If the move fails, e.g. because a file with the new name already exists, the
 					// error is shown and the dialog stays open for another try.
 					File.Move(this._File.FullName, strNewFileName);
-					FileInfo fi = new FileInfo(strNewFileName);
-					this._File = fi;
+					this._File = new FileInfo(strNewFileName);
 				}
 				catch (Exception exRename) 
 				{
