@@ -373,9 +373,9 @@ namespace quaveria.Dranefen.BalloonTip
             // control with null or empty text does nothing; a known control with empty text is
             // removed; a known control with text is updated. For example SetToolTip(b, "Save")
             // then SetToolTip(b, "") first adds b and then removes it.
-            bool controlAdded = !m_controls.ContainsKey(control);
+            bool isNewControl = !m_controls.ContainsKey(control);
             bool remove = text == null || text.Length == 0;
-            if (controlAdded)
+            if (isNewControl)
             {
                 if (!remove)
                 {
