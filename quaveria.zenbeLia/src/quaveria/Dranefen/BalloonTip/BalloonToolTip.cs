@@ -487,7 +487,7 @@ namespace quaveria.Dranefen.BalloonTip
             // TTF_SUBCLASS lets the tooltip subclass the control to see its mouse messages itself;
             // TTF_TRANSPARENT passes mouse messages on to the window beneath.
             BalloonNativeMethods.TOOLINFO toolInfo = GetToolInfo(control, text, TTF_SUBCLASS | TTF_TRANSPARENT);
-            IntPtr added = BalloonNativeMethods.SendMessage(
+            BalloonNativeMethods.SendMessage(
                 m_window.Handle,
                 TTM_ADDTOOL,
                 0,
