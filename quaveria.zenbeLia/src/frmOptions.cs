@@ -1046,7 +1046,7 @@ namespace quaveria.zenbeLia
             this.QualityTrackBar = new TrackBar();
             this.PreviewPictureBox = new PictureBox();
             this.grpResize = new GroupBox();
-            this.txtPixels = new Label();
+            this.lblPixels = new Label();
             this.radScaleHeight = new RadioButton();
             this.radScaleWidth = new RadioButton();
             this.cmdFillColour = new Button();
@@ -1312,7 +1312,7 @@ namespace quaveria.zenbeLia
             // grpResize
             // 
             this.grpResize.AccessibleRole = AccessibleRole.Grouping;
-            this.grpResize.Controls.Add(this.txtPixels);
+            this.grpResize.Controls.Add(this.lblPixels);
             this.grpResize.Controls.Add(this.radScaleHeight);
             this.grpResize.Controls.Add(this.radScaleWidth);
             this.grpResize.Controls.Add(this.cmdFillColour);
@@ -1333,16 +1333,16 @@ namespace quaveria.zenbeLia
             this.grpResize.TabStop = false;
             this.grpResize.Text = "Resize Options";
             // 
-            // txtPixels
+            // lblPixels
             // 
-            this.txtPixels.AccessibleRole = AccessibleRole.StaticText;
-            this.txtPixels.ForeColor = SystemColors.ControlText;
-            this.txtPixels.Location = new Point(308, 24);
-            this.txtPixels.Name = "txtPixels";
-            this.txtPixels.Size = new Size(20, 16);
-            this.txtPixels.TabIndex = 9;
-            this.txtPixels.Text = "px";
-            this.txtPixels.TextAlign = ContentAlignment.MiddleLeft;
+            this.lblPixels.AccessibleRole = AccessibleRole.StaticText;
+            this.lblPixels.ForeColor = SystemColors.ControlText;
+            this.lblPixels.Location = new Point(308, 24);
+            this.lblPixels.Name = "lblPixels";
+            this.lblPixels.Size = new Size(20, 16);
+            this.lblPixels.TabIndex = 9;
+            this.lblPixels.Text = "px";
+            this.lblPixels.TextAlign = ContentAlignment.MiddleLeft;
             // 
             // radScaleHeight
             // 
@@ -2608,7 +2608,7 @@ namespace quaveria.zenbeLia
         private Button cmdFillColour;
         private RadioButton radScaleWidth;
         private RadioButton radScaleHeight;
-        private Label txtPixels;
+        private Label lblPixels;
         private GroupBox grpProfiles;
         private ImageList ilProfiles;
         private ListView lvProfiles;
