@@ -542,7 +542,7 @@ namespace quaveria.zenbeLia
         {
             this.UpdateResizeMethod();
         }
-        private void radHeight_CheckedChanged(object sender, EventArgs e)
+        private void radScale_CheckedChanged(object sender, EventArgs e)
         {
             this.UpdateResizeMethod();
         }
@@ -1407,7 +1407,7 @@ namespace quaveria.zenbeLia
             this.radScale.TabStop = true;
             this.radScale.Text = "Scale &Fit (adds padding)";
             this.balloonToolTip.SetToolTip(this.radScale, "Scales the image to fit inside the target size and maintaining aspect. The image may be padded with a fill colour to achieve this.");
-            this.radScale.CheckedChanged += new EventHandler(this.radHeight_CheckedChanged);
+            this.radScale.CheckedChanged += new EventHandler(this.radScale_CheckedChanged);
             // 
             // lblTargetSize
             // 
