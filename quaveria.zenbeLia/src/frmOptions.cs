@@ -766,26 +766,26 @@ namespace quaveria.zenbeLia
             Cursor.Current = Cursors.WaitCursor;
             // The template forms get the same _EditProfile instance. Their changes are committed
             // only through OK or a profile save.
-            frmTemplate OptionsForm = new frmTemplate(this._EditProfile, 1);
-            OptionsForm.Icon = (Icon)base.Icon.Clone();
-            OptionsForm.BackgroundImage = (Image)this.BackgroundImage.Clone();
-            OptionsForm.ShowDialog(this);
+            frmTemplate templateForm = new frmTemplate(this._EditProfile, 1);
+            templateForm.Icon = (Icon)base.Icon.Clone();
+            templateForm.BackgroundImage = (Image)this.BackgroundImage.Clone();
+            templateForm.ShowDialog(this);
         }
         private void cmdSelBackground_Click(object sender, EventArgs e)
         {
             Cursor.Current = Cursors.WaitCursor;
-            frmTemplate OptionsForm = new frmTemplate(this._EditProfile, 2);
-            OptionsForm.Icon = (Icon)base.Icon.Clone();
-            OptionsForm.BackgroundImage = (Image)this.BackgroundImage.Clone();
-            OptionsForm.ShowDialog(this);
+            frmTemplate templateForm = new frmTemplate(this._EditProfile, 2);
+            templateForm.Icon = (Icon)base.Icon.Clone();
+            templateForm.BackgroundImage = (Image)this.BackgroundImage.Clone();
+            templateForm.ShowDialog(this);
         }
         private void cmdSelectGalleryStyle_Click(object sender, EventArgs e)
         {
             Cursor.Current = Cursors.WaitCursor;
-            frmBaseTemplate OptionsForm = new frmBaseTemplate(this._EditProfile);
-            OptionsForm.Icon = (Icon)base.Icon.Clone();
-            OptionsForm.BackgroundImage = (Image)this.BackgroundImage.Clone();
-            OptionsForm.ShowDialog(this);
+            frmBaseTemplate templateForm = new frmBaseTemplate(this._EditProfile);
+            templateForm.Icon = (Icon)base.Icon.Clone();
+            templateForm.BackgroundImage = (Image)this.BackgroundImage.Clone();
+            templateForm.ShowDialog(this);
         }
         private void cmdSetDefaultProfile_Click(object sender, EventArgs e)
         {
@@ -818,10 +818,10 @@ namespace quaveria.zenbeLia
         private void cmdSetGalleryText_Click(object sender, EventArgs e)
         {
             Cursor.Current = Cursors.WaitCursor;
-            frmTemplate OptionsForm = new frmTemplate(this._EditProfile, 0);
-            OptionsForm.Icon = (Icon)base.Icon.Clone();
-            OptionsForm.BackgroundImage = (Image)this.BackgroundImage.Clone();
-            OptionsForm.ShowDialog(this);
+            frmTemplate templateForm = new frmTemplate(this._EditProfile, 0);
+            templateForm.Icon = (Icon)base.Icon.Clone();
+            templateForm.BackgroundImage = (Image)this.BackgroundImage.Clone();
+            templateForm.ShowDialog(this);
         }
         // EventHandlers for dependent controls
         private void chkDoGalImages_CheckedChanged(object sender, EventArgs e)
@@ -860,7 +860,7 @@ namespace quaveria.zenbeLia
             this.QualityValueLabel.Text = this.QualityTrackBar.Value.ToString();
             this.DrawPreviewImage();
         }
-        private void tabs_SelectedIndexChanged(Object s, EventArgs e)
+        private void tabs_SelectedIndexChanged(object sender, EventArgs e)
         {
             // The gallery check boxes are re-synced each time the Gallery tab is shown.
             if (this.tabs.SelectedTab == this.tabTemplate)
