@@ -120,10 +120,10 @@ namespace quaveria.zenbeLia
             {
                 this.PreviewPictureBox.Image = defaultPreviewBitmap;
             }
-            // _Bitmap keeps the first preview image. DrawPreviewImage swaps
+            // _OriginalPreview keeps the first preview image. DrawPreviewImage swaps
             // PreviewPictureBox.Image on every change, so each preview is encoded from this
             // original and not from the last lossy result.
-            this._Bitmap = (Bitmap)this.PreviewPictureBox.Image;
+            this._OriginalPreview = (Bitmap)this.PreviewPictureBox.Image;
         }
         private void linkWebsite_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
@@ -398,7 +398,7 @@ namespace quaveria.zenbeLia
         {
             this.UpdateGalleryResizeMethod();
         }
-        private void DoSelectedIndexChanged()
+        private void UpdateFormatControls()
         {
             ImageComboBox.ImageComboBoxItem selectedItem = (ImageComboBox.ImageComboBoxItem)this.imageFormatBox.SelectedItem;
             // Formats are told apart by their Guid, compared with the standard GDI+ Jpeg, Gif and
@@ -425,16 +425,16 @@ namespace quaveria.zenbeLia
                 this._CurrentPreviewFormat = new System.Drawing.Imaging.ImageFormat(selectedItem.Format);
             }
             Stream ms = new MemoryStream();
-            BitmapUtils.Save(this._Bitmap, ms, this._CurrentPreviewFormat, this.QualityTrackBar.Value, this._EditProfile.SaveFormat.UseOcttreeGif, this._EditProfile.SaveFormat.UseOcttreePng);
+            BitmapUtils.Save(this._OriginalPreview, ms, this._CurrentPreviewFormat, this.QualityTrackBar.Value, this._EditProfile.SaveFormat.UseOcttreeGif, this._EditProfile.SaveFormat.UseOcttreePng);
             // The "##,###" format groups thousands: 1234567 bytes shows as "1,234,567". A length
             // of 0 formats as an empty string.
             this.SizeLabel.Text = "Size: " + string.Format("{0:##,###}", ms.Length) + " bytes";
             this.PreviewPictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
             // The memory stream is left open on purpose. GDI+ needs the source stream for as long
-            // as an image loaded from it is in use. The last preview goes, but not _Bitmap.
+            // as an image loaded from it is in use. The last preview goes, but not _OriginalPreview.
             Image old = this.PreviewPictureBox.Image;
             this.PreviewPictureBox.Image = Image.FromStream(ms);
-            if (old != null && old != this._Bitmap) old.Dispose();
+            if (old != null && old != this._OriginalPreview) old.Dispose();
         }
         private void UpdateRenameButtons()
         {
@@ -852,7 +852,7 @@ namespace quaveria.zenbeLia
         }
         private void imageFormatBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            this.DoSelectedIndexChanged();
+            this.UpdateFormatControls();
         }
         private void QualityTrackBar_ValueChanged(object sender, EventArgs e)
         {
@@ -2672,7 +2672,7 @@ namespace quaveria.zenbeLia
         private Label lblFtp;
         IContainer components = null;
         Profile _EditProfile = null;
-        Bitmap _Bitmap = null;
+        Bitmap _OriginalPreview = null;
         System.Drawing.Imaging.ImageFormat _CurrentPreviewFormat = null;
     }
 }
