@@ -175,13 +175,13 @@ namespace quaveria.zenbeLia
             this.txtSuffix.Text = this._EditProfile.FileNameType.Suffix;
             // The example labels show the naming rule on a sample name. For example, prefix "th_"
             // shows "th_DSCF001.JPG" and suffix "_t" shows "DSCF001_t.JPG".
-            this.lblPrefixLabel.Text = "DSCF001" + ".JPG" + " becomes";
-            this.lblPrefixName.Text = this.txtPrefix.Text + "DSCF001" + ".JPG";
-            this.lblSuffixLabel.Text = "DSCF001" + ".JPG" + " becomes";
-            this.lblSuffixName.Text = "DSCF001" + this.txtSuffix.Text + ".JPG";
-            this.lblNumericLabel.Text = "DSCF001" + ".JPG" + " becomes";
+            this.lblPrefixLabel.Text = Globals.DEMO_FILENAME + Globals.DEMO_EXTENTION + " becomes";
+            this.lblPrefixName.Text = this.txtPrefix.Text + Globals.DEMO_FILENAME + Globals.DEMO_EXTENTION;
+            this.lblSuffixLabel.Text = Globals.DEMO_FILENAME + Globals.DEMO_EXTENTION + " becomes";
+            this.lblSuffixName.Text = Globals.DEMO_FILENAME + this.txtSuffix.Text + Globals.DEMO_EXTENTION;
+            this.lblNumericLabel.Text = Globals.DEMO_FILENAME + Globals.DEMO_EXTENTION + " becomes";
             // The numeric example is fixed and does not depend on any setting.
-            this.lblNumericName.Text = "00001" + ".JPG";
+            this.lblNumericName.Text = Globals.DEMO_NUMERIC + Globals.DEMO_EXTENTION;
             this.chkOverwrite.Checked = this._EditProfile.Overwrite;
         }
         private void PopulateFormatTab()
@@ -971,7 +971,7 @@ namespace quaveria.zenbeLia
             {
                 this.errProv.SetError(this.txtPrefix, string.Empty);
                 // The example label is refreshed only when the prefix passes validation.
-                this.lblPrefixName.Text = this.txtPrefix.Text + "DSCF001" + ".JPG";
+                this.lblPrefixName.Text = this.txtPrefix.Text + Globals.DEMO_FILENAME + Globals.DEMO_EXTENTION;
             }
         }
         private void txtSuffix_Validating(object sender, CancelEventArgs e)
@@ -987,7 +987,7 @@ namespace quaveria.zenbeLia
             else
             {
                 this.errProv.SetError(this.txtSuffix, string.Empty);
-                this.lblSuffixName.Text = "DSCF001" + this.txtSuffix.Text + ".JPG";
+                this.lblSuffixName.Text = Globals.DEMO_FILENAME + this.txtSuffix.Text + Globals.DEMO_EXTENTION;
             }
         }
         private void txtWidth_Validating(object sender, CancelEventArgs e)
