@@ -736,12 +736,12 @@ namespace quaveria.zenbeLia
             }
             try
             {
-                this.saveProfileDialog.DefaultExt = ".mtp";
+                this.saveProfileDialog.DefaultExt = Globals.PROFILE_EXTENSION;
                 this.saveProfileDialog.Filter = "quaveria Thumbnailer Profiles (*.mtp)|*.mtp";
                 this.saveProfileDialog.InitialDirectory = Globals.PROFILE_DIRECTORY;
                 // The suggested file name is the current profile name inside PROFILE_DIRECTORY,
                 // with the .mtp extension.
-                this.saveProfileDialog.FileName = this.saveProfileDialog.InitialDirectory + @"\" + Globals.CurrentProfileName + ".mtp";
+                this.saveProfileDialog.FileName = this.saveProfileDialog.InitialDirectory + @"\" + Globals.CurrentProfileName + Globals.PROFILE_EXTENSION;
             }
             catch (Exception ex)
             {
@@ -801,8 +801,8 @@ namespace quaveria.zenbeLia
                 // becomes "default".
                 target.Append(Globals.PROFILE_DIRECTORY);
                 target.Append(@"\");
-                target.Append("default");
-                target.Append(".mtp");
+                target.Append(Globals.PROFILE_DEFAULT);
+                target.Append(Globals.PROFILE_EXTENSION);
                 if (SaveOptionsGlobally() && Functions.SaveGlobalProfile(target.ToString()))
                 {
                     Globals.CurrentProfileName = Path.GetFileNameWithoutExtension(target.ToString());
