@@ -64,10 +64,7 @@ namespace quaveria.zenbeLia
         {
             // int.Parse relies on txtWidth_Validating and txtHeight_Validating having rejected
             // non-numeric or zero text. MaxLength 5 keeps values at 99999 or less.
-            int x = int.Parse(this.txtWidth.Text);
-            int y = int.Parse(this.txtHeight.Text);
-            Size newSize = new Size(x, y);
-            this._EditProfile.TargetSize = newSize;
+            this._EditProfile.TargetSize = new Size(int.Parse(this.txtWidth.Text), int.Parse(this.txtHeight.Text));
             // SaveFormat is rebuilt from the controls, but FillColour is copied from the old
             // SaveFormat. That is because cmdFillColour_Click writes the chosen colour straight
             // into _EditProfile.SaveFormat, not into a control. The websafe box is inverted:
@@ -215,7 +212,7 @@ namespace quaveria.zenbeLia
             this.txtWidth.Text = this._EditProfile.TargetSize.Width.ToString();
             this.txtHeight.Text = this._EditProfile.TargetSize.Height.ToString();
             this.imageFormatBox.SelectedItem = this._EditProfile.SaveFormat.FileType;
-            this.QualityTrackBar.Value = (int)this._EditProfile.SaveFormat.JpegQuality;
+            this.QualityTrackBar.Value = this._EditProfile.SaveFormat.JpegQuality;
             this.resizeTypeBox.SelectedItem = this._EditProfile.ResizeMethod;
             // The inverse of SaveFormatTab: websafe checked means the octree GIF palette is off.
             this.chkWebsafe.Checked = !this._EditProfile.SaveFormat.UseOcttreeGif;
