@@ -89,19 +89,19 @@ namespace quaveria.zenbeLia
             this.imageFormatBox = new ImageComboBox();
             this.resizeTypeBox = new ResizeComboBox();
             this.imageFormatBox.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.imageFormatBox.Location = new Point(0x34, 20);
+            this.imageFormatBox.Location = new Point(52, 20);
             this.imageFormatBox.Name = "imageFormatBox";
-            this.imageFormatBox.Size = new Size(0x79, 0x18);
+            this.imageFormatBox.Size = new Size(121, 24);
             this.imageFormatBox.TabIndex = 0;
             this.imageFormatBox.SelectedIndexChanged += new EventHandler(this.imageFormatBox_SelectedIndexChanged);
             this.balloonToolTip.SetToolTip(this.imageFormatBox, "JPG is recommended for photographs and PNG is recommended for text, cartoons and graphics.");
             this.grpSave.Controls.Add(this.imageFormatBox);
             this.resizeTypeBox.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.resizeTypeBox.Location = new Point(0xa8, 0x34);
+            this.resizeTypeBox.Location = new Point(168, 52);
             // Only three resize methods are shown in the drop-down without scrolling.
             this.resizeTypeBox.MaxDropDownItems = 3;
             this.resizeTypeBox.Name = "resizeTypeBox";
-            this.resizeTypeBox.Size = new Size(0x88, 0x18);
+            this.resizeTypeBox.Size = new Size(136, 24);
             this.resizeTypeBox.TabIndex = 8;
             this.balloonToolTip.SetToolTip(this.resizeTypeBox, "'Bicubic' gives the best image while 'Bilinear' has a smoothing effect which allows you to get better JPEG compression.");
             this.grpResize.Controls.Add(this.resizeTypeBox);
