@@ -78,8 +78,8 @@ namespace quaveria.zenbeLia
 			/// </summary>
 			public override bool Equals(object obj)
 			{
-				ImageComboBoxItem item2 = obj as ImageComboBoxItem;
-				return (item2 != null && item2.FileExtention == this.FileExtention && item2.Format == this.Format);
+				ImageComboBoxItem item = obj as ImageComboBoxItem;
+				return (item != null && item.FileExtention == this.FileExtention && item.Format == this.Format);
 			}
 
 
